@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to Enemy.
+/// </summary>
+public class Immortal : Enemy
+{
+
+}

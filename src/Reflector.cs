@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty subclass; all behaviour comes from Enemy.
+/// </summary>
+public class Reflector : Enemy {
+
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class RotationRandomizer : MonoBehaviour {
+	void OnEnable ()
+	{
+		// A fresh random z angle is picked each time the object is enabled, not only once.
+		float ranSpin = Random.Range (0f, 360f);
+		transform.rotation=Quaternion.Euler(transform.rotation.x,transform.rotation.y,ranSpin);
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class StoreBtn : MonoBehaviour {
+
+	void OnClick () {
+        NavigationManager.NavigateTo("Store", true);
+	}
+}
