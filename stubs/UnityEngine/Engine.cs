@@ -42,6 +42,7 @@ namespace UnityEngine
 
         public static void Reset()
         {
+            foreach (GameObject go in objects.ToList()) if (go.transform.parent == null) DestroyNow(go);
             objects.Clear(); scenes.Clear(); resources.Clear(); invokes.Clear(); toDestroy.Clear();
             keysDown.Clear(); keysPressed.Clear(); methods.Clear();
             pendingScene = null; ActiveScene = null; QuitRequested = false; suspend = 0; FrameCount = 0;

@@ -184,7 +184,7 @@ namespace UnityEngine
         static float Degrees(double rad)
         {
             double d = rad * 180.0 / Math.PI % 360.0;
-            if (d < 0) d += 360.0;
+            if (d < 0) d += 360.0; else if (d == 0) d = 0; // no -0
             double r = Math.Round(d, 3);
             if (Math.Abs(d - r) < 2e-5) d = r;
             float f = (float)d;
@@ -201,8 +201,13 @@ namespace UnityEngine
 
         public static float Angle(Quaternion a, Quaternion b)
         {
-            float d = Math.Min(Math.Abs(Dot(a, b)), 1f);
-            return d > 0.999999f ? 0f : (float)(Math.Acos(d) * 2.0 * 180.0 / Math.PI);
+            if (Math.Min(Math.Abs(Dot(a, b)), 1f) > 0.999999f) return 0f;
+            // half angle of the rotation from a to b, from its vector part and w (better than acos near 1)
+            double vx = (double)a.w * b.x - (double)a.x * b.w - (double)a.y * b.z + (double)a.z * b.y;
+            double vy = (double)a.w * b.y + (double)a.x * b.z - (double)a.y * b.w - (double)a.z * b.x;
+            double vz = (double)a.w * b.z - (double)a.x * b.y + (double)a.y * b.x - (double)a.z * b.w;
+            double rw = (double)a.w * b.w + (double)a.x * b.x + (double)a.y * b.y + (double)a.z * b.z;
+            return (float)(2.0 * Math.Atan2(Math.Sqrt(vx * vx + vy * vy + vz * vz), Math.Abs(rw)) * 180.0 / Math.PI);
         }
 
         public static Quaternion Lerp(Quaternion a, Quaternion b, float t)

@@ -154,6 +154,7 @@ namespace UnityEngine.SceneManagement
     }
 }
 
-namespace UnityEngine.UI { }
-namespace UnityEngine.SocialPlatforms { }
-namespace UnityEditor { }
+// Namespaces that appear only in the game's using lines; a type each makes them exist.
+namespace UnityEngine.UI { public static class NamespaceMarker { } }
+namespace UnityEngine.SocialPlatforms { public static class NamespaceMarker { } }
+namespace UnityEditor { public static class NamespaceMarker { } }

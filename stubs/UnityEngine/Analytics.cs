@@ -1,0 +1,23 @@
+// Stand-in for Unity Analytics (UnityEngine.Analytics: Analytics.CustomEvent, AnalyticsResult): written from the
+// game's callers. An event is written to the console as one line instead of being sent.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+
+namespace UnityEngine.Analytics
+{
+    public enum AnalyticsResult { Ok }
+
+    public static class Analytics
+    {
+        public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData)
+        {
+            string line = "[analytics] " + customEventName;
+            if (eventData != null)
+                foreach (KeyValuePair<string, object> pair in eventData)
+                    line += " " + pair.Key + "=" + Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
+            Debug.Log(line);
+            return AnalyticsResult.Ok;
+        }
+    }
+}
