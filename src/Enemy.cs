@@ -40,6 +40,7 @@ public class Enemy : Entity {
 	public int beans = 1;
 	public int beanValue = 1;
 	public int collideDamage = 1;
+	public static int ranged = 2;	// damage of the bullets SpawnManager fires without a shooter
 
 	public bool growOnIntro;
 	protected bool growing;

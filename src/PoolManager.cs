@@ -985,7 +985,7 @@ public class PoolManager : MonoBehaviour {
     }
 
     //Bullets
-    public void SpawnBullet(Vector3 pos, Enemy firingEnemy, int dmg, float speed, bool doNotPointToFocus)
+    public void SpawnBullet(Vector3 pos, Enemy firingEnemy, int dmg, float speed, bool doNotPointToFocus = false)
     {
         if (!bulletPool.dontLoadOnThisLevel)
         {

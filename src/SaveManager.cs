@@ -135,6 +135,7 @@ public class SerializationHelper {
                 // GetBuffer returns the whole backing array, which can be longer than the written
                 // XML and end in zero bytes.
                 asBytes = stream.GetBuffer();
+                Array.Resize(ref asBytes, (int)stream.Length);
             }
         }
         catch

@@ -149,7 +149,7 @@ namespace UnityEngine
                 return;
             }
             foreach (GameObject go in objects.ToList())
-                if (!go.keepOnLoad && go.transform.parent == null && !go.destroyed) DestroyNow(go);
+                if (!go.keepOnLoad && !go.isPrefabRoot && go.transform.parent == null && !go.destroyed) DestroyNow(go);
             objects.RemoveAll(g => g.destroyed);
             foreach (var c in Physics2D.contacts.Keys.ToList())
                 if (c.Item1.destroyed || c.Item2.destroyed) Physics2D.contacts.Remove(c);
@@ -165,7 +165,16 @@ namespace UnityEngine
         }
 
         // ---- the frame ----
+        static bool inFrame;
+
         public static void Frame()
+        {
+            inFrame = true;
+            try { RunFrame(); }
+            finally { inFrame = false; }
+        }
+
+        static void RunFrame()
         {
             FrameCount++;
             Time.Advance();
@@ -255,6 +264,8 @@ namespace UnityEngine
             co.stack.Push(routine);
             owner.coroutines.Add(co);
             Step(co);
+            // Input from the host arrives between frames, as if during the next one: its first yield waits a frame more.
+            if (!inFrame) co.steppedFrame = FrameCount + 1;
             return co;
         }
 
