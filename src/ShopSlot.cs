@@ -205,6 +205,8 @@ public class ShopSlot : MonoBehaviour
 		SkillPtsLabel.UpdateSkillPtsLabel ();
 
         GameState.playerStats.AddinventoryItem(thisItem);
+        GameState.playerStats.ResetStats();
+        GameState.playerStats.SetStats();
 		// Display refresh waits for the save callback, so the tree redraws only once saving
 		// reports done.
 		GameState.SaveState(() => {
