@@ -155,7 +155,7 @@ public class Session
         foreach (var go in active)
         {
             var label = go.GetComponent<UILabel>();
-            if (label != null) Print("label " + go.name + ": " + (label.text ?? "").Replace("\n", "\\n"));
+            if (label != null && !string.IsNullOrEmpty(label.text)) Print("label " + go.name + ": " + (label.text ?? "").Replace("\n", "\\n"));
         }
         foreach (var go in active)
         {

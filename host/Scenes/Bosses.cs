@@ -198,10 +198,12 @@ public static class Bosses
         s1.nextSplitter = s2.gameObject;
 
         // The twin: Splitter2.Awake turns it on and its Start hides it until the split. Its damage is booked into
-        // Splitter2's hp, so its own hp must never run out.
+        // Splitter2's hp, so its own hp must never run out. It starts immune (and dark, in Start): each hit toggles
+        // both halves, so only one of them can be struck at a time.
         var pt2 = Form<Splitter2pt2>("Splitter2pt2", null, 1000, 800, 100000, 150);
         pt2.boss4 = true;
         pt2.startsActive = false;
+        pt2.immuneToTap = true;
         pt2.dontUseHPSlider = false;
         pt2.minSpawnDistanceFromFocus = 350;
         pt2.splitter2 = s2;

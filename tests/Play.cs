@@ -1,0 +1,66 @@
+// What every test shares: a fresh data folder, the program started on it as a player would start it, typed commands
+// and their output.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class Play : IDisposable
+{
+    public static readonly string[] ToLevel1_4 = { "Level1-1", "Level1-2", "Level1-3", "Level1-4" };
+    public static readonly string[] ToLevel1_5 = ToLevel1_4.Concat(new[] { "Level1-5" }).ToArray();
+
+    protected readonly string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+    readonly List<string> output = new List<string>();
+    protected Session session;
+
+    public void Dispose()
+    {
+        if (Directory.Exists(dir)) Directory.Delete(dir, true);
+    }
+
+    // A new run of the program on the data folder (the game's statics start fresh, as in a new process), past the logo.
+    protected void Start()
+    {
+        GameState.playerStats = new PlayerStats();
+        NavigationManager.previousLocation = null;
+        session = new Session(dir, 1, output.Add);
+        Do("wait 9");
+    }
+
+    // Runs typed commands; returns what they printed.
+    protected string Do(params string[] commands)
+    {
+        int from = output.Count;
+        foreach (var c in commands) session.Execute(c);
+        return string.Join("\n", output.Skip(from));
+    }
+
+    // A new run that continues a save holding these values, written as the game writes its save.
+    protected string Continue(int version, int points, string[] beaten, params string[] items)
+    {
+        Directory.CreateDirectory(dir);
+        File.WriteAllBytes(Path.Combine(dir, "playerSave.xml"), SerializationHelper.Serialize(new PlayerSaveState
+        {
+            GameVersion = version, SkillPoints = points, LevelsBeaten = beaten.ToList(), Inventory = items.ToList(),
+            musicVolume = 1, sfxVolume = 0.75f,
+        }));
+        return Continue();
+    }
+
+    // A new run that continues the save in the folder.
+    protected string Continue()
+    {
+        Start();
+        return Do("click ContinueBtn", "wait 3");
+    }
+
+    protected static bool Active(string name)
+    {
+        return Engine.SceneObjects.Any(go => go.name == name && go.activeInHierarchy);
+    }
+}
