@@ -63,4 +63,13 @@ public abstract class Play : IDisposable
     {
         return Engine.SceneObjects.Any(go => go.name == name && go.activeInHierarchy);
     }
+
+    // The positions ("X Y") of the enemies `show` lists inside the play area (below the HUD band), as a player sees them.
+    protected string[] EnemiesOnScreen()
+    {
+        return System.Text.RegularExpressions.Regex.Matches(Do("show"), @"enemy \w+ hp \S+ at \((-?\d+), (-?\d+)\)")
+            .Select(m => new { x = int.Parse(m.Groups[1].Value), y = int.Parse(m.Groups[2].Value) })
+            .Where(p => p.x >= 0 && p.x <= 1920 && p.y >= 0 && p.y <= 972)
+            .Select(p => p.x + " " + p.y).ToArray();
+    }
 }

@@ -1,0 +1,31 @@
+// Issue 15: a tutorial level teaches one control, pauses under its prompts and opens the next one after set hits.
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+public class TutorialTests : Play
+{
+    [Fact]
+    public void Level1_1RefusesBarrierAndBombAndPromptsForCellsAfterTheEleventhStrikeHit()
+    {
+        Start();
+        Do("click NewGameBtn", "wait 1");
+        var prompt = Do("show");
+        Assert.Contains("label InstructionsTxt: Tap enemies to protect your base in the center.", prompt);
+        Assert.Equal(prompt, Do("wait 1", "show"));                 // the game stands still under the prompt
+        Do("click OkayBtn");
+        Assert.False(Active("TutPanel"));
+        Assert.Equal(2, Regex.Matches(Do("swipe 300 300 700 500", "hold 300 300 1.5"), @"\[sound\] cantUseSkill").Count);
+
+        int hits = 0;
+        string heard = "";
+        while (!heard.Contains("[sound] positive") && hits < 20)    // the tutorial's chime comes with the cells prompt
+        {
+            var enemy = EnemiesOnScreen().FirstOrDefault();
+            heard = Do(enemy == null ? "wait 0.5" : "tap " + enemy);
+            hits += Regex.Matches(heard, @"\[sound\] tap\d").Count;  // a strike that lands sounds tap1..tap4
+        }
+        Assert.Equal(11, hits);
+        Assert.Contains("label InstructionsTxt: Tap to collect cells dropped from defeated enemies.", Do("wait 1", "show"));
+    }
+}
