@@ -77,6 +77,13 @@ public class Bean : MonoBehaviour {
 		}
 	}
 
+	void OnTriggerEnter2D(Collider2D other) {
+		// A tap collects the cell (the tutorial's "Tap to collect cells").
+		if (other.GetComponent<TapCollider>() != null) {
+			GoToFocus();
+		}
+	}
+
 	public void GoToFocus() {
 		sendToFocus = true;
 	}

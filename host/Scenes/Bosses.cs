@@ -96,7 +96,8 @@ public static class Bosses
     }
 
     // Level2-Boss: OrberParent (moved by Reappear) > Orber and its three resistance orbs; six order orbs wait at the
-    // Orber, each with its shield as child 0.
+    // Orber, each with its shield as child 0. The order orbs fly straight between the Orber and their spots, often
+    // across the Focus: they must not die on its shield (that would count as a kill out of order).
     static void Orber()
     {
         var parent = Kit.Make("OrberParent", null, 1400, 700);
@@ -138,6 +139,7 @@ public static class Bosses
         for (int i = 0; i < orber.orderOrbs.Length; i++)
         {
             var orbGo = Kit.Make("OrderOrb" + i, null, 1400, 700);
+            orbGo.layer = LevelKit.NoShieldLayer;
             LevelKit.Sprite2D(orbGo, 50, 50);
             LevelKit.Circle(orbGo, 25, true);
             LevelKit.Body(orbGo, true);
@@ -165,6 +167,8 @@ public static class Bosses
         bastion.shootPoint = Kit.Make("ShootPoint", bastion.gameObject, 0, 110).transform;
         bastion.spiralCharge = LevelKit.Particles("SpiralCharge", bastion.gameObject, false);
         bastion.spiralBulletCast = LevelKit.Particles("SpiralBulletCast", bastion.gameObject, false);
+        bastion.spiralBulletCast.loop = false;
+        bastion.spiralBulletCast.duration = 1f;
         bastion.shotgunCharge = LevelKit.Particles("ShotgunCharge", bastion.gameObject);
     }
 

@@ -13,6 +13,7 @@ public static class Common
         MusicThing = Kit.Prefab("MusicThing");
         MusicThing.tag = "MusicThing";
         var source = MusicThing.AddComponent<AudioSource>();
+        source.clip = Kit.Clip("music");
         source.volume = 0.592f;
         source.loop = true;
         FillClips(MusicThing.AddComponent<SongSwitcher>());

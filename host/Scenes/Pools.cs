@@ -238,7 +238,7 @@ public static class Pools
         jet.version = version;
         jet.beans = beans;
         jet.entrySpeed = 200;
-        jet.entryDistance = 200;
+        jet.entryDistance = 400;
         jet.bulletDamage = 3;
         jet.bulletSpawnPoint = Kit.Make("BulletSpawnPoint", jet.gameObject, 0, 50).transform;
         jet.chargicle = LevelKit.Particles("Chargicle", jet.gameObject);
@@ -335,12 +335,12 @@ public static class Pools
         return absorber.gameObject;
     }
 
-    // Boomers and Bubblers are pickups: spawned outside enemiesLeft, so they do not count as kills.
+    // Boomers, Bubblers and Thieves are spawned outside enemiesLeft but still count their kill: some waves are boomers
+    // only (difficulties 10, 11, 19), and only their deaths bring the next wave.
     static GameObject Boomer()
     {
         var boomer = Foe<Boomer>("Boomer", 10, 10000, 60);
         boomer.miniBoomsToSpawn = 3;
-        boomer.discludeFromKillsThisPlay = true;
         return boomer.gameObject;
     }
 
@@ -437,7 +437,6 @@ public static class Pools
     {
         var thief = Foe<Thief>("Thief", 40, 150, 70);
         thief.gameObject.AddComponent<FlashTK2D>();
-        thief.discludeFromKillsThisPlay = true;
         return thief.gameObject;
     }
 
@@ -488,7 +487,6 @@ public static class Pools
     static GameObject Bubbler()
     {
         var bubbler = Foe<Bubbler>("Bubbler", 10, 8000, 60);
-        bubbler.discludeFromKillsThisPlay = true;
         return bubbler.gameObject;
     }
 
@@ -572,6 +570,8 @@ public static class Pools
         return go;
     }
 
+    // Saved active: the pool calls UpdateDamageText before it activates a copy, so Awake must have run. (A fresh copy
+    // shows its empty label for its first 2 s of unpaused time, as in the game.)
     static GameObject DmgNumber(string name, bool focus)
     {
         var go = Kit.Prefab(name);

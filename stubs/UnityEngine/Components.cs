@@ -100,13 +100,16 @@ namespace UnityEngine
 
         public MinMaxCurve startLifetime = new MinMaxCurve(1f);
         public float startSpeedMultiplier = 1f, shapeRadius = 1f;
-        public bool playOnAwake = true;
+        public bool playOnAwake = true, loop = true;
+        public float duration = 5f;
         [SerializeField] bool playing;
+        float endsAt;
 
         public MainModule main { get { return new MainModule { system = this }; } }
         public ShapeModule shape { get { return new ShapeModule { system = this }; } }
-        public bool isPlaying { get { return playing; } }
-        public void Play() { playing = true; }
+        // A system that doesn't loop stops by itself once its duration and its particles' lifetime have passed.
+        public bool isPlaying { get { return playing && (loop || Time.time < endsAt); } }
+        public void Play() { playing = true; endsAt = Time.time + duration + startLifetime.constant; }
         public void Stop() { playing = false; }
         public void Stop(bool withChildren, ParticleSystemStopBehavior stopBehavior) { playing = false; }
         public void Clear() { }
