@@ -147,7 +147,8 @@ public class Session
         return f.ToString("0.###", CultureInfo.InvariantCulture);
     }
 
-    // What the player sees: scene, labels, buttons, enemies, the player's progress, the music volume.
+    // What the player sees: scene, labels, buttons, enemies, cells, orbiters and harvesters, the player's progress, the
+    // music volume.
     static void Show()
     {
         Print("scene " + Engine.ActiveScene);
@@ -174,6 +175,15 @@ public class Session
             var p = go.transform.position;
             Print("enemy " + enemy.GetType().Name + " hp " + enemy.hp + "/" + enemy.maxHp
                 + " at (" + Mathf.RoundToInt(p.x) + ", " + Mathf.RoundToInt(p.y) + ")");
+        }
+        // The cells on the field and the player's orbiters and harvesters.
+        foreach (var go in active)
+        {
+            var bean = go.GetComponent<Bean>();
+            string what = bean != null ? "cell " + bean.value : go.GetComponent<Orbiter>() != null ? "orbiter"
+                : go.GetComponent<Harvester>() != null ? "harvester" : null;
+            var p = go.transform.position;
+            if (what != null) Print(what + " at (" + Mathf.RoundToInt(p.x) + ", " + Mathf.RoundToInt(p.y) + ")");
         }
         var stats = GameState.playerStats;
         if (stats != null)

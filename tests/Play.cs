@@ -47,7 +47,7 @@ public abstract class Play : IDisposable
         File.WriteAllBytes(Path.Combine(dir, "playerSave.xml"), SerializationHelper.Serialize(new PlayerSaveState
         {
             GameVersion = version, SkillPoints = points, LevelsBeaten = beaten.ToList(), Inventory = items.ToList(),
-            musicVolume = 1, sfxVolume = 0.75f,
+            musicVolume = 1, sfxVolume = 0.75f, CellsTilSkillPoint = 400,
         }));
         return Continue();
     }
@@ -71,5 +71,52 @@ public abstract class Play : IDisposable
             .Select(m => new { x = int.Parse(m.Groups[1].Value), y = int.Parse(m.Groups[2].Value) })
             .Where(p => p.x >= 0 && p.x <= 1920 && p.y >= 0 && p.y <= 972)
             .Select(p => p.x + " " + p.y).ToArray();
+    }
+
+    // The first enemy of a type that `show` lists inside the play area: {hp, x, y}; null when there is none.
+    protected int[] EnemyOnScreen(string type)
+    {
+        return System.Text.RegularExpressions.Regex.Matches(Do("show"), "enemy " + type + @" hp (\d+)/\d+ at \((\d+), (\d+)\)")
+            .Select(m => new[] { int.Parse(m.Groups[1].Value), int.Parse(m.Groups[2].Value), int.Parse(m.Groups[3].Value) })
+            .FirstOrDefault(e => e[1] <= 1920 && e[2] <= 972);
+    }
+
+    // The text of a label as `show` prints it ("" when it prints none).
+    protected string Label(string name)
+    {
+        return System.Text.RegularExpressions.Regex.Match(Do("show"), "label " + name + ": (.*)").Groups[1].Value;
+    }
+
+    // A new run that continues a save with these levels beaten and items bought, and goes from the Map into a level.
+    // (A new process starts unpaused; a run that ended under a pausing prompt leaves the static set.)
+    protected void PlayLevel(string level, string[] beaten, params string[] items)
+    {
+        GameState.isPaused = false;
+        Continue(1, 0, beaten, items);
+        Do("click " + level, "click GoBtn", "wait 1");
+    }
+
+    // The active components of a type in the scene.
+    protected static T[] Live<T>() where T : Component
+    {
+        return Engine.SceneObjects.Where(go => go.activeInHierarchy).Select(go => go.GetComponent<T>()).Where(c => c != null).ToArray();
+    }
+
+    // The damage a strike at this charge does to an enemy, the same roll each time so strikes can be compared.
+    protected static int Strike(Enemy enemy, float charge)
+    {
+        int hp = enemy.hp;
+        UnityEngine.Random.InitState(9);
+        TouchManager.tapChargeMultiplier = charge;
+        enemy.TakeTapDamage();
+        return hp - enemy.hp;
+    }
+
+    // The active components of a type that spawn adds to the scene.
+    protected static T[] Spawned<T>(Action spawn) where T : Component
+    {
+        var before = Live<T>();
+        spawn();
+        return Live<T>().Except(before).ToArray();
     }
 }

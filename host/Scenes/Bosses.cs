@@ -245,7 +245,8 @@ public static class Bosses
         s3.circleAttack = attack;
 
         var shield1 = Shield("Shield1", s3, attack, false, 99999);
-        var shield2 = Shield("Shield2", s3, attack, true, 300);
+        // Shield2 must fall to strikes within the stun (8 s at full hp, under 7 s near the end): 150 hp.
+        var shield2 = Shield("Shield2", s3, attack, true, 150);
         attack.shield = shield1;
         attack.shield2 = shield2;
         s3.shield = shield1.gameObject;

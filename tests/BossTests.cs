@@ -1,0 +1,88 @@
+// Issue 13: the four boss levels, and the Win scene after the last one.
+using System;
+using System.Linq;
+using Xunit;
+
+public class BossTests : Play
+{
+    [Fact]
+    public void StrikingBawsLowersItsBarAndBeatingItWinsTheLevel()
+    {
+        Enter("Level1-Boss");
+        var baws = Live<Baws>().Single();
+        Assert.Contains("slider BossHPBar: 1\n", Do("show"));
+        TapUntil("Baws", () => baws.hp < baws.maxHp);
+        Assert.Matches(@"slider BossHPBar: 0\.9\d*\n", Do("show"));
+
+        for (int i = 0; i < 3000 && baws.hp > 20; i++) baws.TakeTapDamage();   // the strike's own damage, to keep it short
+        TapUntil("Baws", () => !baws.gameObject.activeSelf);
+        var end = Do("wait 3.5", "show");
+        Assert.Contains("label OutcomeText: Victory!", end);
+        Assert.DoesNotContain("enemy Baws", end);
+        Assert.Contains("Level1-Boss", GameState.playerStats.LevelsBeaten);
+    }
+
+    [Fact]
+    public void SplitterFormsHandOverAndOnlySplitter3sDeathWinsThenTheWinSceneLeadsToTheMap()
+    {
+        Enter("Level4-Boss");
+        Beat<Splitter1>();
+        var next = Do("wait 4", "show");
+        Assert.Contains("enemy Splitter2 hp 1500/1500", next);
+        Assert.DoesNotContain("enemy Splitter1", next);
+        Assert.DoesNotContain("OutcomeText", next);
+
+        // Its wave cleared (by the strike's damage), Splitter2 splits in two; then it falls.
+        for (int i = 0; i < 80 && !Active("Splitter2pt2"); i++)
+        {
+            Do("wait 0.5");
+            foreach (var add in Live<Enemy>().Where(e => !(e is Boss))) Beat(add);
+        }
+        Assert.Contains("enemy Splitter2pt2", Do("show"));
+        Beat<Splitter2>();
+        next = Do("wait 4", "show");
+        Assert.Contains("enemy Splitter3 hp 2000/2000", next);
+        Assert.DoesNotContain("enemy Splitter2", next);
+        Assert.DoesNotContain("OutcomeText", next);
+
+        Beat<Splitter3>();
+        Assert.Contains("label OutcomeText: Victory!", Do("wait 3.5", "show"));
+        Assert.Contains("[scene] Win", Do("wait 2", "click ContinueBtn", "wait 1"));
+        Assert.Contains("[scene] Map", Do("click MapBtn", "wait 1"));
+    }
+
+    // As a new player: New Game, the tutorial level won by debug key T, Continue to the Map, every level opened in the
+    // Debug room, then the level chosen and started, the Focus made invincible (debug key I) to give time.
+    void Enter(string level)
+    {
+        GameState.isPaused = false;
+        Start();
+        Do("click NewGameBtn", "wait 1", "click OkayBtn", "key T", "wait 5", "click ContinueBtn", "wait 1",
+            "click DebugBtn", "wait 1", "click BeatAllBtn", "click BackBtn", "wait 1",
+            "click " + level, "click GoBtn", "wait 1", "key I");
+    }
+
+    // Taps the enemy of that type where `show` lists it on screen (waiting while it is away) until done.
+    void TapUntil(string type, Func<bool> done)
+    {
+        for (int i = 0; i < 200 && !done(); i++)
+        {
+            var at = EnemyOnScreen(type);
+            Do(at == null ? "wait 0.5" : "tap " + at[1] + " " + at[2]);
+        }
+        Assert.True(done());
+    }
+
+    // Brings a form down through the strike's own damage.
+    static void Beat<T>() where T : Enemy
+    {
+        var form = Live<T>().Single();
+        Beat(form);
+        Assert.False(form.gameObject.activeSelf);
+    }
+
+    static void Beat(Enemy enemy)
+    {
+        for (int i = 0; i < 3000 && enemy.gameObject.activeSelf; i++) enemy.TakeTapDamage();
+    }
+}

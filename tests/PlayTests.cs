@@ -1,0 +1,130 @@
+// Issue 9: play a level - the waves come, strikes, barriers and bombs beat them, cells go to the Focus, and enemies
+// that reach the Focus hurt it.
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class PlayTests : Play
+{
+    float Fuel()
+    {
+        return float.Parse(Label("BarrierFuelLabel").Replace("Barrier: ", ""), CultureInfo.InvariantCulture);
+    }
+
+    int Cells()
+    {
+        return int.Parse(Label("CellsLbl"));
+    }
+
+    [Fact]
+    public void StrikesBarriersAndBombsBeatTheWavesCellsGoHomeAndEnemiesHurtTheFocus()
+    {
+        PlayLevel("Level1-5", ToLevel1_4);
+        Do("wait 4");
+        Assert.Contains("enemy HexRing hp 15/15", Do("show"));
+
+        // A barrier across the jet's line of fire costs fuel, breaks its bullet and throws the damage back at the jet.
+        var jet = EnemyOnScreen("Jet");
+        Assert.Equal(40, jet[0]);
+        var jetAt = new Vector2(jet[1], jet[2]);
+        var path = jetAt + (new Vector2(960, 540) - jetAt).normalized * 150;
+        string swipe = "swipe " + (int)path.x + " " + (int)path.y + " " + (int)(path.x + 120) + " " + (int)path.y;
+        Do(swipe);
+        Assert.InRange(Fuel(), 2f, 2.1f);
+        Do("wait 2");
+        Assert.InRange(EnemyOnScreen("Jet")[0], 30, 35);
+        // Swiping on spends the fuel; then a barrier is grey and costs nothing.
+        float left;
+        int swipes = 0;
+        do left = Fuel(); while (!Do(swipe).Contains("[sound] barrierFailed") && ++swipes < 5);
+        Assert.Equal(3, swipes);
+        Assert.True(left < 1);
+        Assert.True(Fuel() >= left);
+
+        // A held finger drops a bomb that hurts the enemies around it.
+        jet = EnemyOnScreen("Jet");
+        Do("hold " + jet[1] + " " + jet[2] + " 1", "wait 1");
+        Assert.InRange(jet[0] - EnemyOnScreen("Jet")[0], 10, 16);
+
+        // A full strike kills a ring; one charged for half a second (a quarter of the bar) hits 1/16 as hard.
+        var ring = EnemyOnScreen("HexRing");
+        Assert.Contains("[sound] enemyExplosion", Do("tap " + ring[1] + " " + ring[2]));
+        Do("wait 0.5");
+        jet = EnemyOnScreen("Jet");
+        Do("tap " + jet[1] + " " + jet[2]);
+        Assert.InRange(jet[0] - EnemyOnScreen("Jet")[0], 5, 6);
+
+        // Strikes kill the jet; its cell drops where it died and the strike sends it to the Focus.
+        string killed = "";
+        while (!killed.Contains("[sound] enemyExplosion") && (jet = EnemyOnScreen("Jet")) != null)
+            killed = Do("wait 1", "tap " + jet[1] + " " + jet[2]);
+        Assert.Contains("cell 1 at", Do("show"));
+        int cells = Cells();
+        Do("wait 1");
+        Assert.Equal(cells + 1, Cells());
+
+        // An enemy that reaches the Focus hurts it and drops a cell there, which a bomb sends home.
+        string[] cell = null;
+        for (int i = 0; i < 30 && cell == null; i++)
+            cell = System.Text.RegularExpressions.Regex.Matches(Do("wait 1", "show"), @"cell 1 at \((\d+), (\d+)\)").Select(m => new[] { m.Groups[1].Value, m.Groups[2].Value }).FirstOrDefault();
+        Assert.True(int.Parse(Label("HpLabel")) < 40);
+        cells = Cells();
+        Do("hold " + cell[0] + " " + cell[1] + " 1", "wait 2");
+        Assert.True(Cells() > cells);
+    }
+
+    [Fact]
+    public void TheStrikeMultiplierIsTheChargeSquaredAndHotSpotRaisesItBetween80And90Percent()
+    {
+        PlayLevel("Level1-5", ToLevel1_4);
+        var touch = Live<TouchManager>().Single();
+        var calc = typeof(TouchManager).GetMethod("CalcTapMultiplier", BindingFlags.NonPublic | BindingFlags.Instance);
+        System.Func<float, float> multiplier = seconds => (float)calc.Invoke(touch, new object[] { seconds });
+        Assert.Equal(0f, multiplier(0));
+        Assert.Equal(0.25f, multiplier(1));
+        Assert.Equal(1f, multiplier(2));          // the bar is full after 2 s
+        Assert.Equal(0.7225f, multiplier(1.7f), 4);
+
+        GameState.playerStats.Skills.Add("HotSpot");
+        Assert.Equal(1.2f, multiplier(1.7f));
+        Assert.Equal(0.9025f, multiplier(1.9f), 4);
+        Assert.Equal(1f, multiplier(2));
+    }
+
+    [Fact]
+    public void ABarrierCostsAFuelThatRechargesToTheMaximumAndWithoutFuelItIsGreyAndFree()
+    {
+        PlayLevel("Level1-5", ToLevel1_4, "MaxBarrierFuel", "BarrierRechargeRate");   // max 4, +0.5 a second
+        Assert.Equal("Barrier: 4", Label("BarrierFuelLabel"));
+        Do("swipe 300 300 450 300");
+        float fuel = TouchManager.barrierFuel;
+        Assert.InRange(fuel, 3f, 3.1f);
+        Do("wait 1");
+        Assert.Equal(fuel + 0.5f, TouchManager.barrierFuel, 3);
+        Do("wait 2");
+        Assert.Equal(4f, TouchManager.barrierFuel);
+
+        TouchManager.barrierFuel = 0.9f;
+        Assert.Contains("[sound] barrierFailed", Do("swipe 300 300 450 300"));
+        Assert.InRange(TouchManager.barrierFuel, 0.9f, 1f);
+    }
+
+    [Fact]
+    public void ABombedEnemyIsSlowedAndTakesMoreDamageUntilTheStatusEnds()
+    {
+        PlayLevel("Level1-7", ToLevel1_5.Concat(new[] { "Level1-6" }).ToArray(), "BombSlow", "BombVulnerable");
+        var walker = Spawned<Walker>(() => PoolManager.Instance.SpawnWalker(new Vector3(300, 800, 0))).Single();
+        int plain = Strike(walker, 0.25f);
+
+        PoolManager.Instance.SpawnBombCollider(walker.transform.position, 0);
+        Do("wait 0.1");
+        Assert.Equal(50 * (1 - 0.35f), walker.speed, 3);    // slowed by 25% + 10%
+        Assert.InRange(Strike(walker, 0.25f) - plain, 3, 5); // 25% more (15% + 10%) of about 16
+
+        Do("wait 2.5");                                    // the status lasts 2 + 0.5 s
+        Assert.Equal(50, walker.speed);
+        Assert.Equal(plain, Strike(walker, 0.25f));
+    }
+}

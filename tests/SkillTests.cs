@@ -1,0 +1,71 @@
+// Issue 14: the bought skills at work in a level - orbiters and harvesters, and the combo.
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+public class SkillTests : Play
+{
+    [Fact]
+    public void BoughtOrbitersAndHarvestersCircleTheFocusHurtEnemiesAndBringCellsHome()
+    {
+        PlayLevel("Level1-5", ToLevel1_4, "StrikeDmg1", "Orbiter", "Harvester");
+        var shown = Do("show");
+        Assert.Single(Regex.Matches(shown, "orbiter at"));
+        Assert.Single(Regex.Matches(shown, "harvester at"));
+        var orbiter = Live<Orbiter>().Single().transform;
+        Do("wait 1");
+        Assert.Equal(150, Vector3.Distance(orbiter.position, Focus.focusPos), 0);   // it circles the Focus
+
+        // A cell left far from the Focus is fetched by the harvester.
+        var cell = Spawned<Bean>(() => PoolManager.Instance.SpawnBean(new Vector3(200, 200, 0), 1)).Single();
+        Assert.Contains("cell 1 at (200, 200)", Do("show"));
+        for (int i = 0; i < 20 && cell.gameObject.activeSelf; i++) Do("wait 1");
+        Assert.False(cell.gameObject.activeSelf);
+        Do("wait 1");
+        Assert.Equal("1", Label("CellsLbl"));
+
+        // An enemy that meets the orbiter is hurt.
+        var ring = Spawned<HexRing>(() => PoolManager.Instance.SpawnHexRing(orbiter.position)).Single();
+        Do("wait 0.1");
+        Assert.InRange(ring.hp, 11, 12);
+    }
+
+    // Rings that a full strike at x, y kills at once.
+    void KillRings(int count, int x, int y)
+    {
+        for (int i = 0; i < count; i++) PoolManager.Instance.SpawnHexRing(new Vector3(x, y, 0));
+        TouchManager.currentTaptimer = 2;
+        Do("tap " + x + " " + y);
+    }
+
+    [Fact]
+    public void MoreThanTwentyKillsInARowRaiseTheComboWhichMultipliesDamageAndCellsUntilItsTimeRunsOut()
+    {
+        PlayLevel("Level1-5", ToLevel1_4);
+        var jet = Spawned<Jet>(() => PoolManager.Instance.SpawnJet(new Vector3(1500, 300, 0))).Single();
+        KillRings(20, 400, 300);
+        Assert.DoesNotContain("Combo", Do("show"));
+        Do("wait 2");                                      // within the 2.2 s a kill keeps the combo going
+        KillRings(1, 400, 700);
+        var shown = Do("show");
+        Assert.Contains("label ComboAnnounce: Combo Up", shown);
+        Assert.Contains("label ComboCells: Cells 110%", shown);
+        Assert.Contains("label ComboDamage: Damage 107%", shown);
+        int combo = Strike(jet, 0.25f);
+
+        Do("wait 2.3");
+        Assert.Contains("label ComboAnnounce: Combo Ended", Do("show"));
+        Assert.True(Strike(jet, 0.25f) < combo);            // the same strike, now without the 7.5%
+    }
+
+    [Fact]
+    public void WithStrikeCombo1AKillByAFullStrikeCountsSixTowardTheComboInsteadOfOne()
+    {
+        PlayLevel("Level1-5", ToLevel1_4, "StrikeCombo1");
+        KillRings(3, 400, 300);
+        Assert.DoesNotContain("Combo Up", Do("show"));     // 3 x 6 points
+        KillRings(1, 400, 700);
+        Assert.Contains("label ComboAnnounce: Combo Up", Do("show"));
+    }
+}
