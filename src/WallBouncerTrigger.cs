@@ -31,8 +31,8 @@ public class WallBouncerTrigger : Bullet {
                 break;
         }
 
+        base.Dead(false);
         // The parent stays active only for a silent death.
         parentObject.SetActive(silent);
-        base.Dead(false);
     }
 }
