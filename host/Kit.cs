@@ -118,39 +118,4 @@ public static class Kit
     {
         return Engine.Prefab(name);
     }
-
-    // A tk2dSprite object whose native size (px) is w x h.
-    public static tk2dSprite Tk2d(string name, GameObject parent, float w, float h, float x = 0, float y = 0)
-    {
-        var sprite = Make<tk2dSprite>(name, parent, x, y);
-        sprite.size = new Vector2(w, h);
-        return sprite;
-    }
-
-    // A circle collider on an object.
-    public static CircleCollider2D Circle(GameObject go, float radius, bool trigger)
-    {
-        var c = go.AddComponent<CircleCollider2D>();
-        c.radius = radius;
-        c.isTrigger = trigger;
-        return c;
-    }
-
-    // A box collider on an object.
-    public static BoxCollider2D Box(GameObject go, float w, float h, bool trigger)
-    {
-        var c = go.AddComponent<BoxCollider2D>();
-        c.size = new Vector2(w, h);
-        c.isTrigger = trigger;
-        return c;
-    }
-
-    // A kinematic, weightless body on an object.
-    public static Rigidbody2D Kinematic(GameObject go)
-    {
-        var body = go.AddComponent<Rigidbody2D>();
-        body.isKinematic = true;
-        body.gravityScale = 0;
-        return body;
-    }
 }

@@ -1,5 +1,5 @@
-// Helpers the level scenes share beyond Kit: 2D Toolkit sprites with a native size, 2D colliders and bodies, the
-// physics layers of SCENES.md §3.5, and prefabs that are built once and rebuilt when a scene load has cleared them.
+// Helpers beyond Kit: 2D Toolkit sprites with a native size, 2D colliders and bodies (the Store uses them too), the
+// physics layers of SCENES.md §3.5, and prefabs that are built once and rebuilt when an engine reset has cleared them.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -73,7 +73,7 @@ public static class LevelKit
 
     static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 
-    // The prefab made by make, built on first use and again after a scene load or an engine reset destroyed it.
+    // The prefab made by make, built on first use and again after an engine reset destroyed it.
     public static GameObject Cached(string key, Func<GameObject> make)
     {
         GameObject prefab;

@@ -227,9 +227,9 @@ public static class MenuScenes
         icon.width = 80;
         icon.height = 80;
         var checker = Kit.Make<SurroundingChecker>("SurroundingChecker", go).gameObject;
-        Kit.Circle(checker, 70, true);
-        Kit.Kinematic(checker);
-        Kit.Circle(Kit.Make("SurroundingPieceCollider", go), 10, false);
+        LevelKit.Circle(checker, 70, true);
+        LevelKit.Body(checker, true);
+        LevelKit.Circle(Kit.Make("SurroundingPieceCollider", go), 10, false);
         return slot;
     }
 
