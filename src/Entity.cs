@@ -68,6 +68,7 @@ public class Entity : MonoBehaviour
 		}
 
 		flashing = false;
+		ableToFlash = true;
 		isActive = true;
 		flashTimer = 0;
 	}

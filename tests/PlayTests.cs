@@ -127,4 +127,17 @@ public class PlayTests : Play
         Assert.Equal(50, walker.speed);
         Assert.Equal(plain, Strike(walker, 0.25f));
     }
+
+    [Fact]
+    public void AHitFlashesTheEnemyAlsoWhenThePoolBringsItBackAfterItDied()
+    {
+        PlayLevel("Level1-5", ToLevel1_4);
+        System.Func<HexRing> spawn = () => Spawned<HexRing>(() => PoolManager.Instance.SpawnHexRing(new Vector3(400, 300, 0))).SingleOrDefault();
+        var ring = spawn();
+        Strike(ring, 1);
+        for (int i = 0; i < 40 && spawn() != ring; i++) { }        // the pool comes round to the same copy
+        Strike(ring, 0.1f);
+        var sprite = ring.GetComponent<tk2dSprite>();
+        Assert.Contains(Enumerable.Range(0, 6).Select(i => { Do("wait 0.05"); return sprite.color.a; }), a => a < 1);
+    }
 }
