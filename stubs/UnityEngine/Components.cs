@@ -40,12 +40,11 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool loop, playOnAwake;
+        public bool loop;
         public bool isPlaying { get; private set; }
 
         public void Play() { isPlaying = true; Engine.Output("[music] " + (clip == null ? "none" : clip.name) + " " + volume.ToString("0.###")); }
         public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip c, float volumeScale) { PlayClipAtPoint(c, transform.position, volume * volumeScale); }
         public static void PlayClipAtPoint(AudioClip c, Vector3 position, float volume)
         {
             Engine.Output("[sound] " + (c == null ? "none" : c.name) + " " + volume.ToString("0.###"));
@@ -55,9 +54,8 @@ namespace UnityEngine
     public class Material : Object
     {
         public int renderQueue = 3000;
-        public Color color = Color.white;
         public Material() { }
-        public Material(Material source) { if (source != null) { renderQueue = source.renderQueue; color = source.color; name = source.name; } }
+        public Material(Material source) { if (source != null) { renderQueue = source.renderQueue; name = source.name; } }
     }
 
     public class Renderer : Component
@@ -100,7 +98,7 @@ namespace UnityEngine
 
         public MinMaxCurve startLifetime = new MinMaxCurve(1f);
         public float startSpeedMultiplier = 1f, shapeRadius = 1f;
-        public bool playOnAwake = true, loop = true;
+        public bool loop = true;
         public float duration = 5f;
         [SerializeField] bool playing;
         float endsAt;

@@ -31,7 +31,6 @@ namespace UnityEngine
         public static void RegisterScene(string name, Action build) { scenes[name] = build; }
         public static void RegisterResource(string path, Object asset) { resources[path] = asset; }
         public static IEnumerable<GameObject> SceneObjects { get { return Live().ToList(); } }
-        public static bool HasScene(string name) { return scenes.ContainsKey(name); }
 
         public static GameObject Prefab(string name)
         {
@@ -54,12 +53,6 @@ namespace UnityEngine
         public static void Start(string firstScene) { Load(firstScene); }
 
         public static void PressKey(KeyCode k) { keysPressed.Add(k); }
-
-        public static void Run(float seconds)
-        {
-            int frames = Mathf.RoundToInt(seconds / Time.frameTime);
-            for (int i = 0; i < frames && !QuitRequested; i++) Frame();
-        }
 
         // ---- registry ----
         internal static void Register(GameObject go) { objects.Add(go); }
@@ -317,10 +310,6 @@ namespace UnityEngine
         internal static void AddInvoke(MonoBehaviour owner, string method, float t)
         {
             invokes.Add(new Invocation { owner = owner, method = method, at = Time.time + t });
-        }
-        internal static void CancelInvokes(MonoBehaviour owner, string method)
-        {
-            invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
         }
         static void RunInvokes()
         {

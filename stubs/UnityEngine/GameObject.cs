@@ -68,10 +68,6 @@ namespace UnityEngine
         {
             return Engine.Live().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
         }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return Engine.Live().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
-        }
     }
 
     public class Component : Object
@@ -86,9 +82,7 @@ namespace UnityEngine
         public Component GetComponent(Type type) { return gameObjectField.GetComponent(type); }
         public T[] GetComponents<T>() { return gameObjectField.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return transform.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return transform.GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
         public T[] GetComponentsInChildren<T>() { return transform.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return transform.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return transform.GetComponentInParent<T>(); }
         public void SendMessage(string methodName) { gameObjectField.SendMessage(methodName); }
     }
@@ -136,8 +130,6 @@ namespace UnityEngine
         public void StopAllCoroutines() { foreach (var c in coroutines) c.done = true; }
 
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time); }
-        public void CancelInvoke() { Engine.CancelInvokes(this, null); }
-        public void CancelInvoke(string methodName) { Engine.CancelInvokes(this, methodName); }
     }
 
     public sealed class Coroutine
@@ -157,5 +149,4 @@ namespace UnityEngine
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
 }

@@ -50,13 +50,12 @@ namespace UnityEngine
         public Vector2 velocity;
         public bool isKinematic;
         public float gravityScale = 1f;
-        public float mass = 1f;
         Vector2 force;
 
         public void AddForce(Vector2 f) { force += f; }
         internal void Move(float dt)
         {
-            if (!isKinematic) velocity += (force / mass + Physics2D.gravity * gravityScale) * dt;
+            if (!isKinematic) velocity += (force + Physics2D.gravity * gravityScale) * dt;
             force = Vector2.zero;
             transform.position += (Vector3)(velocity * dt);
         }
@@ -66,7 +65,6 @@ namespace UnityEngine
     {
         public Collider2D collider;
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
     }
 
     public static class Physics2D

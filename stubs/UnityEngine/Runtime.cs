@@ -16,16 +16,14 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get { return frameTime; } }
-        public static float realtimeSinceStartup { get; private set; }
         public static float fixedDeltaTime { get { return frameTime; } }
         static float fixedDebt;
 
-        internal static void Reset() { timeScale = 1f; time = 0; deltaTime = 0; realtimeSinceStartup = 0; fixedDebt = 0; }
+        internal static void Reset() { timeScale = 1f; time = 0; deltaTime = 0; fixedDebt = 0; }
         internal static void Advance()
         {
             deltaTime = frameTime * timeScale;
             time += deltaTime;
-            realtimeSinceStartup += frameTime;
             fixedDebt += deltaTime;
         }
         internal static bool TakeFixedStep()
@@ -47,7 +45,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Engine.Output(message == null ? "Null" : message.ToString()); }
-        public static void LogWarning(object message) { Engine.Output("[warning] " + message); }
         public static void LogError(object message) { Engine.Output("[error] " + message); }
         public static void LogException(Exception e) { Engine.LogException(e); }
     }
