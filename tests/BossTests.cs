@@ -55,7 +55,6 @@ public class BossTests : Play
     // Debug room, then the level chosen and started, the Focus made invincible (debug key I) to give time.
     void Enter(string level)
     {
-        GameState.isPaused = false;
         Start();
         Do("click NewGameBtn", "wait 1", "click OkayBtn", "key T", "wait 5", "click ContinueBtn", "wait 1",
             "click DebugBtn", "wait 1", "click BeatAllBtn", "click BackBtn", "wait 1",

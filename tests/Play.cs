@@ -27,6 +27,7 @@ public abstract class Play : IDisposable
     protected void Start()
     {
         GameState.playerStats = new PlayerStats();
+        GameState.isPaused = false;
         NavigationManager.previousLocation = null;
         session = new Session(dir, 1, output.Add);
         Do("wait 9");
@@ -88,10 +89,8 @@ public abstract class Play : IDisposable
     }
 
     // A new run that continues a save with these levels beaten and items bought, and goes from the Map into a level.
-    // (A new process starts unpaused; a run that ended under a pausing prompt leaves the static set.)
     protected void PlayLevel(string level, string[] beaten, params string[] items)
     {
-        GameState.isPaused = false;
         Continue(1, 0, beaten, items);
         Do("click " + level, "click GoBtn", "wait 1");
     }
