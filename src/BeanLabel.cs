@@ -24,6 +24,7 @@ public class BeanLabel : MonoBehaviour {
     }
 
     public static void UpdateCellsLabel() {
+        cellsText = GameState.playerStats.totalBeans.ToString() + "  /  " + GameState.playerStats.cellsTilSkillPoint.ToString();
         lbl.text = cellsText;
     }
 

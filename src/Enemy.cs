@@ -440,6 +440,9 @@ public class Enemy : Entity {
 			if (other.GetComponent<TapCollider>() != null) {
 				if (!immuneToTap) {
 					TakeTapDamage();
+					if (GameState.playerStats.Skills.Contains("StrikeDouble")) {
+						StartCoroutine(DoubleTap());
+					}
 				}
 				else {
 					ImmuneToThisDamage(false);

@@ -18,6 +18,8 @@ public class ExplosionCollider : MonoBehaviour
     }
     private void OnEnable()
     {
+        // A player's bomb blast is scaled by bombArea; a MiniBoomer's (777) keeps the prefab's size.
+        transform.localScale = chargeMultiplier == 777f ? Vector3.one : Vector3.one * GameState.playerStats.bombArea;
         if (!firstLoad)
         {
             StartCoroutine(ClearExplosion());

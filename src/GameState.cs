@@ -39,6 +39,7 @@ public static class GameState {
 		using (FileStream file = File.OpenRead(SavePath)) {
 			SerializationHelper.DeSerialize<PlayerSaveState>(file).LoadPlayerSaveState(playerStats);
 		}
+		GameObject.FindGameObjectWithTag("MusicThing").GetComponent<SongSwitcher>().ApplyMusicVolume();
 		onDone();
 	}
 }

@@ -132,8 +132,7 @@ public class SerializationHelper {
             using (MemoryStream stream = new MemoryStream())
             {
                 serializer.Serialize(stream, input);
-                // GetBuffer returns the whole backing array, which can be longer than the written
-                // XML and end in zero bytes.
+                // GetBuffer returns the whole backing array, cut here to the length of the written XML.
                 asBytes = stream.GetBuffer();
                 Array.Resize(ref asBytes, (int)stream.Length);
             }

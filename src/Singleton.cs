@@ -1,17 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Base for a component that keeps one shared instance. A later copy destroys its own GameObject.
-/// </summary>
+/// <summary>The game's singleton base, left empty: nothing reads a shared instance.</summary>
 public class Singleton<T> : MonoBehaviour where T : MonoBehaviour {
-
-	public static T Instance { get; private set; }
-
-	protected virtual void Awake() {
-		if (Instance != null && Instance != this) {
-			Destroy(gameObject);
-			return;
-		}
-		Instance = this as T;
-	}
 }

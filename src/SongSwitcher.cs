@@ -25,6 +25,13 @@ public class SongSwitcher : MonoBehaviour {
 		UIManager.WinMusic -= BackToDefaultSong;
 	}
 
+	/// <summary>
+	/// Sets the music to the volume from Options, as OptionsUI does (GameState.LoadState).
+	/// </summary>
+	public void ApplyMusicVolume() {
+		music.volume = defaultVolume * GameState.playerStats.masterMusicVol;
+	}
+
 	public static AudioClip CreateMusicClip(AudioClip clip) {
 		return clip;
 	}

@@ -44,8 +44,8 @@ public class StatManager : MonoBehaviour {
 		chargeSpeed.text = "Level " + GameState.playerStats.tapChargeSpeedLevel.ToString();
 
 		//Barrier
-		length.text = "Level"+GameState.playerStats.maxBarrierLengthLevel.ToString();
-		fuel.text = "Level"+GameState.playerStats.maxBarrierFuelLevel.ToString();
+		length.text = "Level "+GameState.playerStats.maxBarrierLengthLevel.ToString();
+		fuel.text = "Level "+GameState.playerStats.maxBarrierFuelLevel.ToString();
 		// Times are shown as raw floats with a secs suffix.
 		upTime.text =  GameState.playerStats.barrierLongevity.ToString()+" secs";
 

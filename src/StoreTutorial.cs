@@ -48,10 +48,12 @@ public class StoreTutorial : MonoBehaviour {
                 message3.SetActive(true);
                 screenNumber = 4;
                 break;
-            // Screen number stays 4, so each further call adds tutSkill again if the panel is
-            // reopened.
+            // The tutorial skill is owned at once, as a purchase is, so the panel does not open
+            // again.
             case 4:
                 GameState.playerStats.AddinventoryItem(tutSkill);
+                GameState.playerStats.ResetStats();
+                GameState.playerStats.SetStats();
                 tutorialScreens.SetActive(false);
                 break;
             default:

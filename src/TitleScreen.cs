@@ -132,7 +132,6 @@ public class TitleScreen : MonoBehaviour {
 
     public void StartNewGame()
     {
-        GameState.playerStats = new PlayerStats();
         // Stamps the new profile with the current game version before defaults are written.
         GameState.playerStats.gameVersion = GameState.gameVersion;
         GameState.playerStats.SetDefaults();

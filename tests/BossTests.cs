@@ -1,6 +1,6 @@
 // Issue 13: the four boss levels, and the Win scene after the last one.
-using System;
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 public class BossTests : Play
@@ -11,11 +11,11 @@ public class BossTests : Play
         Enter("Level1-Boss");
         var baws = Live<Baws>().Single();
         Assert.Contains("slider BossHPBar: 1\n", Do("show"));
-        TapUntil("Baws", () => baws.hp < baws.maxHp);
+        Fight(() => baws.hp < baws.maxHp, "Baws");
         Assert.Matches(@"slider BossHPBar: 0\.9\d*\n", Do("show"));
 
         for (int i = 0; i < 3000 && baws.hp > 20; i++) baws.TakeTapDamage();   // the strike's own damage, to keep it short
-        TapUntil("Baws", () => !baws.gameObject.activeSelf);
+        Fight(() => !baws.gameObject.activeSelf, "Baws");
         var end = Do("wait 3.5", "show");
         Assert.Contains("label OutcomeText: Victory!", end);
         Assert.DoesNotContain("enemy Baws", end);
@@ -51,6 +51,17 @@ public class BossTests : Play
         Assert.Contains("[scene] Map", Do("click MapBtn", "wait 1"));
     }
 
+    [Fact]
+    public void BastionsShotgunPelletsLeaveTowardTheFocus()
+    {
+        Enter("Level3-Boss");
+        var from = new Vector3(300, 900, 0);
+        var pellet = Spawned<ShotgunPellet>(() => PoolManager.Instance.SpawnShotgunBundle(from)).Single();
+        Do("wait 0.5");
+        Vector3 flown = pellet.transform.position - from, toFocus = Focus.focusPos - from;
+        Assert.InRange(Mathf.Atan2(flown.y, flown.x) - Mathf.Atan2(toFocus.y, toFocus.x), -0.035f, 0.035f);   // 2 degrees
+    }
+
     // As a new player: New Game, the tutorial level won by debug key T, Continue to the Map, every level opened in the
     // Debug room, then the level chosen and started, the Focus made invincible (debug key I) to give time.
     void Enter(string level)
@@ -59,17 +70,6 @@ public class BossTests : Play
         Do("click NewGameBtn", "wait 1", "click OkayBtn", "key T", "wait 5", "click ContinueBtn", "wait 1",
             "click DebugBtn", "wait 1", "click BeatAllBtn", "click BackBtn", "wait 1",
             "click " + level, "click GoBtn", "wait 1", "key I");
-    }
-
-    // Taps the enemy of that type where `show` lists it on screen (waiting while it is away) until done.
-    void TapUntil(string type, Func<bool> done)
-    {
-        for (int i = 0; i < 200 && !done(); i++)
-        {
-            var at = EnemyOnScreen(type);
-            Do(at == null ? "wait 0.5" : "tap " + at[1] + " " + at[2]);
-        }
-        Assert.True(done());
     }
 
     // Brings a form down through the strike's own damage.

@@ -1,29 +1,17 @@
 // Issue 10: win or lose a level, the outcome screen (cells into skill points, Continue, Retry, Back) and the pause.
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class OutcomeTests : Play
 {
-    static readonly string[] ToLevel2_1 = ToLevel1_5.Concat(new[] { "Level1-6", "Level1-7", "Level1-Boss" }).ToArray();
-
-    // Taps the first enemy on screen until done (or the outcome screen opens), closing the tutorial's prompts.
-    void Fight(Func<bool> done = null)
-    {
-        for (int i = 0; i < 600 && !Active("LevelOutcomeScreen") && (done == null || !done()); i++)
-        {
-            if (Active("OkayBtn")) Do("click OkayBtn");
-            var enemy = EnemiesOnScreen().FirstOrDefault();
-            Do(enemy == null ? "wait 0.5" : "tap " + enemy, "wait 0.2");
-        }
-    }
+    static readonly string[] ToLevel2_1 = ToLevel1_7.Concat(new[] { "Level1-Boss" }).ToArray();
 
     [Fact]
     public void WinAndLoseShowTheOutcomeCellsBecomeSkillPointsPauseStopsPlayAndTheProgressIsSaved()
     {
+        savedCells = 399;
         PlayLevel("Level1-5", ToLevel1_4);
-        GameState.playerStats.totalBeans = 399;
         Fight(() => UIManager.beansThisPlay >= 5);
         Do("click PauseBtn");
         var still = EnemiesOnScreen();
@@ -109,8 +97,7 @@ public class OutcomeTests : Play
     [Fact]
     public void AWavesLevelIsWonByClearingItsWaves()
     {
-        PlayLevel("Level2-6", ToLevel2_1);
-        GameState.playerStats.strikePower = 1000;                    // every tap kills
+        PlayLevel("Level2-6", ToLevel2_1, Enumerable.Repeat("StrikeDmg1", 64).ToArray());   // a strike of 1020: every tap kills
         Do("key I");
         Assert.Contains("label WinConditNumber: 10", Do("show"));        // the Map's "10 Waves"
         Fight(() => SequentialWaves.wavesLeft == 5);
@@ -133,7 +120,7 @@ public class OutcomeTests : Play
         PlayLevel("Level1-1", ToLevel1_4);
         Do("wait 1", "click OkayBtn", "key W", "wait 5");
         Assert.Contains("[scene] Map", Do("click ContinueBtn", "wait 3"));   // already beaten: no chain
-        GameState.playerStats.skillPoints = 1;
+        Continue(1, 1, ToLevel1_4);                                          // a skill point to spend
         Do("click Level1-3", "click GoBtn", "wait 3", "click OkayBtn", "key W", "wait 5");
         Assert.Contains("[scene] Store", Do("click ContinueBtn", "wait 3"));
         Do("click MapBtn", "wait 1", "click DebugBtn", "wait 1", "click BeatAllBtn", "click BackBtn", "wait 1");

@@ -14,9 +14,13 @@ public abstract class Play : IDisposable
     public static readonly string[] ToLevel1_4 = { "Level1-1", "Level1-2", "Level1-3", "Level1-4" };
     public static readonly string[] ToLevel1_5 = ToLevel1_4.Concat(new[] { "Level1-5" }).ToArray();
 
+    public static readonly string[] ToLevel1_7 = ToLevel1_5.Concat(new[] { "Level1-6", "Level1-7" }).ToArray();
+
     protected readonly string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
     readonly List<string> output = new List<string>();
     protected Session session;
+    // The cells toward the next skill point in the save that Continue writes.
+    protected int savedCells;
 
     public void Dispose()
     {
@@ -48,7 +52,7 @@ public abstract class Play : IDisposable
         File.WriteAllBytes(Path.Combine(dir, "playerSave.xml"), SerializationHelper.Serialize(new PlayerSaveState
         {
             GameVersion = version, SkillPoints = points, LevelsBeaten = beaten.ToList(), Inventory = items.ToList(),
-            musicVolume = 1, sfxVolume = 0.75f, CellsTilSkillPoint = 400,
+            musicVolume = 1, sfxVolume = 0.75f, CellsTilSkillPoint = 400, TotalBeans = savedCells,
         }));
         return Continue();
     }
@@ -65,13 +69,25 @@ public abstract class Play : IDisposable
         return Engine.SceneObjects.Any(go => go.name == name && go.activeInHierarchy);
     }
 
-    // The positions ("X Y") of the enemies `show` lists inside the play area (below the HUD band), as a player sees them.
-    protected string[] EnemiesOnScreen()
+    // The positions ("X Y") of the enemies (of a type) `show` lists inside the play area (below the HUD band), as a
+    // player sees them.
+    protected string[] EnemiesOnScreen(string type = @"\w+")
     {
-        return System.Text.RegularExpressions.Regex.Matches(Do("show"), @"enemy \w+ hp \S+ at \((-?\d+), (-?\d+)\)")
+        return System.Text.RegularExpressions.Regex.Matches(Do("show"), "enemy " + type + @" hp \S+ at \((-?\d+), (-?\d+)\)")
             .Select(m => new { x = int.Parse(m.Groups[1].Value), y = int.Parse(m.Groups[2].Value) })
             .Where(p => p.x >= 0 && p.x <= 1920 && p.y >= 0 && p.y <= 972)
             .Select(p => p.x + " " + p.y).ToArray();
+    }
+
+    // Taps the first enemy on screen (of a type) until done or the outcome screen opens, closing the tutorial's prompts.
+    protected void Fight(Func<bool> done = null, string type = @"\w+")
+    {
+        for (int i = 0; i < 600 && !Active("LevelOutcomeScreen") && (done == null || !done()); i++)
+        {
+            if (Active("OkayBtn")) Do("click OkayBtn");
+            var enemy = EnemiesOnScreen(type).FirstOrDefault();
+            Do(enemy == null ? "wait 0.5" : "tap " + enemy, "wait 0.2");
+        }
     }
 
     // The first enemy of a type that `show` lists inside the play area: {hp, x, y}; null when there is none.

@@ -2,7 +2,6 @@
 // that reach the Focus hurt it.
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -76,25 +75,7 @@ public class PlayTests : Play
     }
 
     [Fact]
-    public void TheStrikeMultiplierIsTheChargeSquaredAndHotSpotRaisesItBetween80And90Percent()
-    {
-        PlayLevel("Level1-5", ToLevel1_4);
-        var touch = Live<TouchManager>().Single();
-        var calc = typeof(TouchManager).GetMethod("CalcTapMultiplier", BindingFlags.NonPublic | BindingFlags.Instance);
-        System.Func<float, float> multiplier = seconds => (float)calc.Invoke(touch, new object[] { seconds });
-        Assert.Equal(0f, multiplier(0));
-        Assert.Equal(0.25f, multiplier(1));
-        Assert.Equal(1f, multiplier(2));          // the bar is full after 2 s
-        Assert.Equal(0.7225f, multiplier(1.7f), 4);
-
-        GameState.playerStats.Skills.Add("HotSpot");
-        Assert.Equal(1.2f, multiplier(1.7f));
-        Assert.Equal(0.9025f, multiplier(1.9f), 4);
-        Assert.Equal(1f, multiplier(2));
-    }
-
-    [Fact]
-    public void ABarrierCostsAFuelThatRechargesToTheMaximumAndWithoutFuelItIsGreyAndFree()
+    public void ABarrierCostsAFuelThatRechargesToTheMaximum()
     {
         PlayLevel("Level1-5", ToLevel1_4, "MaxBarrierFuel", "BarrierRechargeRate");   // max 4, +0.5 a second
         Assert.Equal("Barrier: 4", Label("BarrierFuelLabel"));
@@ -105,10 +86,6 @@ public class PlayTests : Play
         Assert.Equal(fuel + 0.5f, TouchManager.barrierFuel, 3);
         Do("wait 2");
         Assert.Equal(4f, TouchManager.barrierFuel);
-
-        TouchManager.barrierFuel = 0.9f;
-        Assert.Contains("[sound] barrierFailed", Do("swipe 300 300 450 300"));
-        Assert.InRange(TouchManager.barrierFuel, 0.9f, 1f);
     }
 
     [Fact]

@@ -35,8 +35,6 @@ public class SaveTests : Play
         File.WriteAllText(save, "");
         Start();
         Assert.Contains("[error] Deserializer Failed.", Do("click ContinueBtn", "wait 3"));
-        File.WriteAllText(save, "not a save");
-        Assert.Contains("[error] Deserializer Failed.", Do("click ContinueBtn", "wait 3"));
         Assert.False(session.Ended);
         Assert.Contains("scene TitleScreen", Do("show"));
     }

@@ -31,6 +31,48 @@ public class SkillTests : Play
         Assert.InRange(ring.hp, 11, 12);
     }
 
+    // The Baws on screen in Level1-Boss, for a save holding these items, with the Focus invincible: {hp, x, y}.
+    int[] Baws(params string[] items)
+    {
+        PlayLevel("Level1-Boss", ToLevel1_7, items);
+        Do("key I", "wait 2");
+        return EnemyOnScreen("Baws");
+    }
+
+    [Fact]
+    public void WithStrikeDoubleAFullStrikeLandsTwiceForSixtyPercentEach()
+    {
+        var baws = Baws("StrikeDouble");
+        var hit = Do("tap " + baws[1] + " " + baws[2], "wait 0.2", "show");
+        Assert.Contains("label DmgNumber1: ", hit);                            // a second damage number
+        Assert.InRange(baws[0] - EnemyOnScreen("Baws")[0], 2 * 37, 2 * 44);   // twice 60% of a full strike (60 to 72), + 1
+    }
+
+    [Fact]
+    public void WithHotSpotAStrikeChargedBetween80And90PercentHitsHarderThanAFullOne()
+    {
+        var baws = Baws("HotSpot");
+        Do("tap " + baws[1] + " " + baws[2], "wait 1.7");
+        int hp = EnemyOnScreen("Baws")[0];
+        Do("tap " + baws[1] + " " + baws[2]);
+        Assert.InRange(hp - EnemyOnScreen("Baws")[0], 73, 88);   // 1.2 x (60 to 72), + 1; the charge squared gives 44 to 53
+    }
+
+    // The damage a bomb held 230 px to the right of Baws does to it.
+    int BombBeside(params string[] items)
+    {
+        var baws = Baws(items);
+        Do("hold " + (baws[1] + 230) + " " + baws[2] + " 1", "wait 1.5");
+        return baws[0] - EnemyOnScreen("Baws")[0];
+    }
+
+    [Fact]
+    public void BombRadiusWidensTheBlastToReachAnEnemyTheSameBombMisses()
+    {
+        Assert.Equal(0, BombBeside());
+        Assert.True(BombBeside("BombRadius") > 0);
+    }
+
     // Rings that a full strike at x, y kills at once.
     void KillRings(int count, int x, int y)
     {

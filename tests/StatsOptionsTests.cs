@@ -10,7 +10,7 @@ public class StatsOptionsTests : Play
         var stats = Do("click StatsBtn", "wait 1", "show");
         Assert.Contains("label maxHp: 40", stats);
         Assert.Contains("label upTime: 3 secs", stats);
-        Assert.Contains("label tapRadius: ", stats);
+        Assert.Contains("label tapRadius: Level 1", stats);
 
         Do("click OptionsBtn", "wait 1", "slide MusicSlider 0.5");
         Assert.Contains("music volume 0.296", Do("show"));
@@ -19,6 +19,7 @@ public class StatsOptionsTests : Play
         Assert.Contains("[quit]", Do("click QuitBtn"));
 
         Continue();
+        Assert.Contains("music volume 0.296", Do("show"));     // the saved volume, before Options opens
         var options = Do("click OptionsBtn", "wait 1", "show");
         Assert.Contains("slider MusicSlider: 0.5", options);
         Assert.Contains("slider SFXSlider: 0.2", options);

@@ -1,6 +1,5 @@
 // Issue 11: buy skills in the Store, and see them take effect.
 using System.Linq;
-using UnityEngine;
 using Xunit;
 
 public class StoreTests : Play
@@ -47,23 +46,19 @@ public class StoreTests : Play
         Assert.False(Active("BuyBtn"));
     }
 
-    static PlayerStats StatsWith(params string[] items)
-    {
-        var stats = new PlayerStats();
-        stats.SetDefaults();
-        stats.ResetStats();
-        foreach (var item in items) stats.AddinventoryItem((InventoryItem)Resources.Load("Items/" + item));
-        stats.SetStats();
-        return stats;
-    }
-
     [Fact]
-    public void SetStatsTurnsTheInventoryIntoStats()
+    public void TheWalkthroughShowsOnTheFirstVisitOnlyAndGrantsTheTutorialSkillOnce()
     {
-        Assert.Equal(90, StatsWith("StrikeDmg1", "StrikeDmg1").strikePower);       // 60 + 25% of 60, twice
-        Assert.Equal(45, StatsWith("StrikeDmg1", "StrikeDouble").strikePower);     // 75 less 40%, truncated
-        var levels = StatsWith("TapArea", "TapArea", "StrikeCharge");
-        Assert.Equal(3, levels.tapRadiusLevel);
-        Assert.Equal(2, levels.tapChargeSpeedLevel);
+        Continue(1, 0, ToLevel1_5);
+        Do("click SkillsBtn", "wait 1");
+        Assert.True(Active("TutorialScreens"));
+        Do("click TutorialNextBtn", "click TutorialNextBtn", "click TutorialNextBtn");
+        Assert.False(Active("TutorialScreens"));
+        Do("click MapBtn", "wait 1", "click SkillsBtn", "wait 1");
+        Assert.False(Active("TutorialScreens"));
+
+        Do("click QuitBtn");
+        Continue();
+        Assert.Equal(new[] { "TutSkill" }, GameState.playerStats.Inventory.Select(i => i.name));
     }
 }

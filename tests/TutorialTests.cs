@@ -28,4 +28,19 @@ public class TutorialTests : Play
         Assert.Equal(11, hits);
         Assert.Contains("label InstructionsTxt: Tap to collect cells dropped from defeated enemies.", Do("wait 1", "show"));
     }
+
+    [Fact]
+    public void BeforeLevel1_4IsBeatenALowFocusIsRefilledAndTheLevelGoesOn()
+    {
+        Continue(1, 0, new[] { "Level1-1" });                       // on to Level1-2, left undefended
+        string shown = "";
+        for (int i = 0; i < 200 && !shown.Contains("Keep trying!"); i++)
+        {
+            if (Active("OkayBtn")) Do("click OkayBtn");
+            shown = Do("wait 0.5", "show");
+        }
+        Assert.Contains("label Announcement: Keep trying!", shown);
+        Assert.Contains("player hp 40/40", Do("wait 0.3", "show"));
+        Assert.False(Active("LevelOutcomeScreen"));
+    }
 }

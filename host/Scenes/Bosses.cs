@@ -1,4 +1,4 @@
-// The four bosses (SCENES.md §4): Baws (Level1-Boss), Orber with its orbs (Level2-Boss), Bastion (Level3-Boss) and
+// The four bosses: Baws (Level1-Boss), Orber with its orbs (Level2-Boss), Bastion (Level3-Boss) and
 // the Splitter chain with its walls, shields and circle attack (Level4-Boss), plus the edge forecasts of
 // BawsBulletManager. Exactly one object per level has boss=true: the final form, whose death wins the level.
 using UnityEngine;
@@ -31,11 +31,7 @@ public static class Bosses
     static T Form<T>(string name, GameObject parent, float x, float y, int hp, float size, bool kinematic = true)
         where T : Boss
     {
-        var go = Kit.Make(name, parent, x, y);
-        LevelKit.Sprite2D(go, size, size);
-        LevelKit.Circle(go, size * 0.5f, true);
-        LevelKit.Body(go, kinematic);
-        var boss = go.AddComponent<T>();
+        var boss = LevelKit.Round(Kit.Make(name, parent, x, y), size, true, kinematic).AddComponent<T>();
         boss.maxHp = hp;
         boss.startsActive = true;
         boss.dontMakeFXParticles = true;
@@ -80,9 +76,7 @@ public static class Bosses
     {
         var go = Kit.Tagged("Baws", "Baws", null, 1500, 750);
         go.layer = LevelKit.NoShieldLayer;
-        LevelKit.Sprite2D(go, 200, 200);
-        LevelKit.Circle(go, 100, true);
-        LevelKit.Body(go, false);
+        LevelKit.Round(go, 200, true, false);
         go.AddComponent<Rotate>().speed = 40;
         var baws = go.AddComponent<Baws>();
         baws.maxHp = 1500;
@@ -103,9 +97,7 @@ public static class Bosses
         var parent = Kit.Make("OrberParent", null, 1400, 700);
         parent.AddComponent<OrberParent>();
         var go = Kit.Make("Orber", parent);
-        LevelKit.Sprite2D(go, 200, 200);
-        LevelKit.Circle(go, 100, true);
-        LevelKit.Body(go, true);
+        LevelKit.Round(go, 200, true, true);
         go.AddComponent<Rotate>().speed = 40;
         var orber = go.AddComponent<Orber>();
         orber.maxHp = 2000;

@@ -1,4 +1,4 @@
-// Pieces every scene holds (SCENES.md §0, §2): the main camera, the NGUI root with its camera, LoadThings with the
+// Pieces every scene holds: the main camera, the NGUI root with its camera, LoadThings with the
 // MusicThing prefab, and the nav bar of the menu screens.
 using System.Reflection;
 using UnityEngine;

@@ -1,12 +1,12 @@
 // Helpers beyond Kit: 2D Toolkit sprites with a native size, 2D colliders and bodies (the Store uses them too), the
-// physics layers of SCENES.md §3.5, and prefabs that are built once and rebuilt when an engine reset has cleared them.
+// physics layers, and prefabs that are built once and rebuilt when an engine reset has cleared them.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 
 public static class LevelKit
 {
-    // Layers (SCENES.md §3.5). Everything else stays on 0.
+    // Physics layers. Everything else stays on 0.
     public const int ShieldLayer = 8;    // the FocusShield
     public const int NoShieldLayer = 9;  // Walker, Spike, Drainer, Baws: they sit on the Focus and hurt it over time
     public const int BeanLayer = 10;     // cells: solid against the walls, triggers with the player's tools
@@ -53,6 +53,15 @@ public static class LevelKit
         rb.isKinematic = kinematic;
         rb.gravityScale = 0f;
         return rb;
+    }
+
+    // A round object: a sprite of the given size, a circle collider over it and a body.
+    public static GameObject Round(GameObject go, float size, bool trigger, bool kinematic)
+    {
+        Sprite2D(go, size, size);
+        Circle(go, size * 0.5f, trigger);
+        Body(go, kinematic);
+        return go;
     }
 
     // A prefab that is only a particle effect.

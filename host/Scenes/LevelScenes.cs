@@ -1,5 +1,5 @@
-// The 37 level scenes (SCENES.md §3-§5, §7): one template, the level's LevelData and PoolLoadManager flags, plus the
-// boss in the four boss levels. Creation order is the Awake order (SCENES.md §0): Main Camera, Focus,
+// The 37 level scenes: one template, the level's LevelData and PoolLoadManager flags, plus the
+// boss in the four boss levels. Creation order is the Awake order: Main Camera, Focus,
 // PoolLoadManager and PoolManager come first (LoadThings right after the camera, so the sounds exist).
 using HedgehogTeam.EasyTouch;
 using UnityEngine;
@@ -89,7 +89,7 @@ public static class LevelScenes
         LevelKit.Sprite2D(shield, 180, 180);
         LevelKit.Circle(shield, 90, true);
         LevelKit.Body(shield, true);
-        shield.AddComponent<FocusShield>();
+        shield.AddComponent<FocusShield>().maxHp = 40;   // the Focus's full hp: a tutorial refill heals by it
 
         var bubble = Kit.Make("Bubble", go);
         LevelKit.Sprite2D(bubble, 220, 220);
@@ -160,20 +160,14 @@ public static class LevelScenes
 
     static GameObject Orbiter()
     {
-        var go = Kit.Prefab("Orbiter");
-        LevelKit.Sprite2D(go, 50, 50);
-        LevelKit.Circle(go, 25, true);
-        LevelKit.Body(go, true);
+        var go = LevelKit.Round(Kit.Prefab("Orbiter"), 50, true, true);
         go.AddComponent<Orbiter>().bulletSpawnPoint = Kit.Make("BulletSpawnPoint", go, 0, 30).transform;
         return go;
     }
 
     static GameObject Harvester()
     {
-        var go = Kit.Prefab("Harvester");
-        LevelKit.Sprite2D(go, 60, 60);
-        LevelKit.Circle(go, 30, true);
-        LevelKit.Body(go, true);
+        var go = LevelKit.Round(Kit.Prefab("Harvester"), 60, true, true);
         go.AddComponent<Harvester>();
         return go;
     }

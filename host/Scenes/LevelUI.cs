@@ -1,4 +1,4 @@
-// The level's UI under the UI Root (SCENES.md §3.2): UIManager with every reference, the HUD, the combo texts, the
+// The level's UI under the UI Root: UIManager with every reference, the HUD, the combo texts, the
 // pause, confirm and outcome screens, the tutorial screen and instructions, and the skill lock.
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// The menu scenes (SCENES.md §1, §2, §8): Logo, TitleScreen, Loading, Map, Store, Stats, Options, Win, Debug.
+// The menu scenes: Logo, TitleScreen, Loading, Map, Store, Stats, Options, Win, Debug.
 using System;
 using System.IO;
 using System.Linq;
@@ -51,7 +51,6 @@ public static class MenuScenes
         title.continueBtn = Kit.Button("ContinueBtn", go, title, "WaitThenContinue", 0, -100);
         Kit.Button("NewGameBtn", go, title, "NewGame", 0, 0);
         Kit.Button("QuitBtn", go, null, null, 0, -200).gameObject.AddComponent<QuitBtn>();
-        Kit.Button("SaveBtn", go, title, "Quit", 0, -300);
 
         title.newGameScreen = Kit.Hidden(Kit.Make("NewGameScreen", go));
         Kit.Tween<TweenScale>(title.newGameScreen);

@@ -1,4 +1,4 @@
-// The level's pools (SCENES.md §3.3, §3.4, §5): PoolManager with every Pool field, each pool's prefab as the Pool method
+// The level's pools: PoolManager with every Pool field, each pool's prefab as the Pool method
 // that spawns it needs it, the three UI pools under the UI Root, and the PoolLoadManager flags of each level.
 using System;
 using System.Collections.Generic;
@@ -91,7 +91,7 @@ public static class Pools
         P("speedupBulletPool", "speedupBullet", 15, SpeedupBullet),
     };
 
-    // The pools each level loads (PoolLoadManager flags set false; every other flag is true). SCENES.md §7, checked
+    // The pools each level loads (PoolLoadManager flags set false; every other flag is true), checked
     // against what SequentialWaves spawns for the level's difficulty, the enemies' own spawns (Boomer, Rapid, Jet,
     // Medic, Electric, Weenus), the capped types' hex fallbacks and the bosses' attacks.
     static readonly Dictionary<string, string> loads = new Dictionary<string, string>
@@ -191,10 +191,7 @@ public static class Pools
     // unless it is a bullet or immune, the bomb-status particles.
     static T Foe<T>(string name, int hp, float speed, float size, bool bombFx = true) where T : Enemy
     {
-        var go = Kit.Prefab(name);
-        LevelKit.Sprite2D(go, size, size);
-        LevelKit.Circle(go, size * 0.5f, true);
-        LevelKit.Body(go, true);
+        var go = LevelKit.Round(Kit.Prefab(name), size, true, true);
         var enemy = go.AddComponent<T>();
         enemy.maxHp = hp;
         enemy.speed = speed;
@@ -203,14 +200,15 @@ public static class Pools
         return enemy;
     }
 
-    // B: a bullet. Immune to bombs, 1 hp, no cells, and not counted as a kill (bullets are not in enemiesLeft).
-    static T Shot<T>(string name, float size = 24) where T : Enemy
+    // B: a bullet. Immune to bombs, 1 hp, no cells, and not counted as a kill (bullets are not in enemiesLeft); it
+    // carries ReflectBarrierDamage unless reflects is false.
+    static T Shot<T>(string name, float size = 24, bool reflects = true) where T : Enemy
     {
         var shot = Foe<T>(name, 1, 0, size, false);
         shot.immuneToBomb = true;
         shot.beans = 0;
         shot.discludeFromKillsThisPlay = true;
-        shot.gameObject.AddComponent<ReflectBarrierDamage>();
+        if (reflects) shot.gameObject.AddComponent<ReflectBarrierDamage>();
         return shot;
     }
 
@@ -534,7 +532,7 @@ public static class Pools
     static GameObject Explosion()
     {
         var go = Kit.Prefab("BombExplosion");
-        LevelKit.Circle(go, 120, true);
+        LevelKit.Circle(go, 80, true);    // scaled by the player's bombArea (1.5 by default)
         LevelKit.Body(go, true);
         go.AddComponent<ExplosionCollider>();
         return go;
@@ -542,10 +540,7 @@ public static class Pools
 
     static GameObject FriendlyBullet()
     {
-        var go = Kit.Prefab("FriendlyBullet");
-        LevelKit.Sprite2D(go, 20, 20);
-        LevelKit.Circle(go, 10, false);
-        LevelKit.Body(go, false);
+        var go = LevelKit.Round(Kit.Prefab("FriendlyBullet"), 20, false, false);
         go.AddComponent<FriendlyBullet>();
         return go;
     }
@@ -641,10 +636,7 @@ public static class Pools
 
     static GameObject OscillationBullet()
     {
-        var bullet = Foe<OscillationBullet>("OscillationBullet", 1, 0, 30, false);
-        bullet.immuneToBomb = true;
-        bullet.beans = 0;
-        bullet.discludeFromKillsThisPlay = true;
+        var bullet = Shot<OscillationBullet>("OscillationBullet", 30, false);
         bullet.maxSpeed = 2;
         bullet.magnitude = 2;
         return bullet.gameObject;
@@ -652,10 +644,8 @@ public static class Pools
 
     static GameObject SpiralBullet()
     {
-        var bullet = Foe<BulletToSpiral>("SpiralBullet", 1, 200, 24, false);
-        bullet.immuneToBomb = true;
-        bullet.beans = 0;
-        bullet.discludeFromKillsThisPlay = true;
+        var bullet = Shot<BulletToSpiral>("SpiralBullet", 24, false);
+        bullet.speed = 200;
         return bullet.gameObject;
     }
 
@@ -675,13 +665,10 @@ public static class Pools
 
     static GameObject SinewaveBullet()
     {
-        var bullet = Foe<SinewaveBullet>("SinewaveBullet", 1, 3, 30, false);
-        bullet.immuneToBomb = true;
-        bullet.beans = 0;
-        bullet.discludeFromKillsThisPlay = true;
+        var bullet = Shot<SinewaveBullet>("SinewaveBullet", 30);
+        bullet.speed = 3;
         bullet.amplitude = 10;
         bullet.frequency = 2;
-        bullet.gameObject.AddComponent<ReflectBarrierDamage>();
         return bullet.gameObject;
     }
 

@@ -43,8 +43,6 @@ public class EventDelegate
             catch (Exception e) { Debug.LogException(e); }
         }
     }
-
-    public override string ToString() { return target != null ? target.GetType().Name + "." + methodName : "callback"; }
 }
 
 public class UICamera : MonoBehaviour
@@ -103,8 +101,6 @@ public class UIButtonColor : MonoBehaviour
         get { Init(); return mDefaultColor; }
         set { Init(); mDefaultColor = value; if (mState == State.Normal) Apply(); }
     }
-
-    public State state { get { return mState; } set { SetState(value, false); } }
 
     public virtual void SetState(State state, bool instant) { Init(); mState = state; Apply(); }
 
@@ -179,14 +175,4 @@ public class UICenterOnClick : MonoBehaviour
     }
 }
 
-/// <summary>Plays its clip when the object is clicked.</summary>
-public class UIPlaySound : MonoBehaviour
-{
-    public AudioClip audioClip;
-    public float volume = 1f;
-
-    void OnClick()
-    {
-        if (audioClip != null) AudioSource.PlayClipAtPoint(audioClip, transform.position, volume);
-    }
-}
+public class UIPlaySound : MonoBehaviour { }

@@ -63,7 +63,6 @@ public class UILabel : UIWidget
 public class UIPanel : UIRect
 {
     public UIDrawCall.Clipping clipping = UIDrawCall.Clipping.None;
-    public int depth;
     [SerializeField] float mAlpha = 1f;
 
     public override float alpha { get { return mAlpha; } set { mAlpha = Mathf.Clamp(value, 0f, 1f); } }

@@ -1,4 +1,4 @@
-// Stand-in for Unity Analytics (UnityEngine.Analytics: Analytics.CustomEvent, AnalyticsResult): written from the
+// Stand-in for Unity Analytics (UnityEngine.Analytics: Analytics.CustomEvent): written from the
 // game's callers. An event is written to the console as one line instead of being sent.
 using System;
 using System.Collections.Generic;
@@ -6,18 +6,15 @@ using System.Globalization;
 
 namespace UnityEngine.Analytics
 {
-    public enum AnalyticsResult { Ok }
-
     public static class Analytics
     {
-        public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData)
+        public static void CustomEvent(string customEventName, IDictionary<string, object> eventData)
         {
             string line = "[analytics] " + customEventName;
             if (eventData != null)
                 foreach (KeyValuePair<string, object> pair in eventData)
                     line += " " + pair.Key + "=" + Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
             Debug.Log(line);
-            return AnalyticsResult.Ok;
         }
     }
 }

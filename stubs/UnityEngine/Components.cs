@@ -7,8 +7,6 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
-        public float orthographicSize = 540f;
         public Color backgroundColor;
 
         public static Camera main
@@ -30,21 +28,16 @@ namespace UnityEngine
     }
 
     /// <summary>A blank placeholder clip: only its name.</summary>
-    public sealed class AudioClip : Object
-    {
-        public AudioClip() { }
-        public AudioClip(string name) { this.name = name; }
-    }
+    public sealed class AudioClip : Object { }
 
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public float volume = 1f;
         public bool loop;
-        public bool isPlaying { get; private set; }
 
-        public void Play() { isPlaying = true; Engine.Output("[music] " + (clip == null ? "none" : clip.name) + " " + volume.ToString("0.###")); }
-        public void Stop() { isPlaying = false; }
+        public void Play() { Engine.Output("[music] " + (clip == null ? "none" : clip.name) + " " + volume.ToString("0.###")); }
+        public void Stop() { }
         public static void PlayClipAtPoint(AudioClip c, Vector3 position, float volume)
         {
             Engine.Output("[sound] " + (c == null ? "none" : c.name) + " " + volume.ToString("0.###"));
@@ -61,7 +54,6 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public Material sharedMaterial = new Material();
-        public bool enabled = true;
         Material instance;
         public Material material
         {
@@ -110,6 +102,5 @@ namespace UnityEngine
         public void Play() { playing = true; endsAt = Time.time + duration + startLifetime.constant; }
         public void Stop() { playing = false; }
         public void Stop(bool withChildren, ParticleSystemStopBehavior stopBehavior) { playing = false; }
-        public void Clear() { }
     }
 }

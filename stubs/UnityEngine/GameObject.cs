@@ -31,8 +31,6 @@ namespace UnityEngine
         {
             get { return activeSelfField && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
-        public bool CompareTag(string t) { return tag == t; }
-
         public void SetActive(bool value)
         {
             if (value == activeSelfField) return;
@@ -55,9 +53,6 @@ namespace UnityEngine
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
         public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed); }
         public T[] GetComponents<T>() { return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray(); }
-        public T GetComponentInChildren<T>() { return transform.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>() { return transform.GetComponentsInChildren<T>(); }
-        public T GetComponentInParent<T>() { return transform.GetComponentInParent<T>(); }
 
         public void SendMessage(string methodName)
         {
@@ -75,16 +70,13 @@ namespace UnityEngine
         internal GameObject gameObjectField;
         public GameObject gameObject { get { return gameObjectField; } }
         public Transform transform { get { return gameObjectField.transform; } }
-        public string tag { get { return gameObjectField.tag; } set { gameObjectField.tag = value; } }
         public override string name { get { return gameObjectField.name; } set { gameObjectField.name = value; } }
-        public bool CompareTag(string t) { return gameObjectField.tag == t; }
         public T GetComponent<T>() { return gameObjectField.GetComponent<T>(); }
         public Component GetComponent(Type type) { return gameObjectField.GetComponent(type); }
         public T[] GetComponents<T>() { return gameObjectField.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return transform.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return transform.GetComponentsInChildren<T>(); }
         public T GetComponentInParent<T>() { return transform.GetComponentInParent<T>(); }
-        public void SendMessage(string methodName) { gameObjectField.SendMessage(methodName); }
     }
 
     public class Behaviour : Component

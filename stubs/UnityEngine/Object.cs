@@ -15,7 +15,6 @@ namespace UnityEngine
         readonly int id = ++nextId;
 
         public virtual string name { get { return objectName; } set { objectName = value; } }
-        public int GetInstanceID() { return id; }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
         public static bool operator ==(Object a, Object b)

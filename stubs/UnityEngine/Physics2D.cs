@@ -1,4 +1,4 @@
-// Stand-in for Unity's 2D physics: circle and box colliders (a polygon is its bounding box) placed by their transforms,
+// Stand-in for Unity's 2D physics: circle and box colliders placed by their transforms,
 // bodies moved by velocity, and the trigger/collision messages of overlapping pairs. Written from the game's callers.
 using System;
 using System.Collections.Generic;
@@ -9,10 +9,9 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public bool isTrigger;
-        public Vector2 offset;
         public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
 
-        internal Vector2 Center { get { return transform.TransformPoint(offset); } }
+        internal Vector2 Center { get { return transform.position; } }
         internal float Angle { get { return transform.rotation.eulerAngles.z * Mathf.Deg2Rad; } }
         internal Vector2 Scale { get { Vector3 s = transform.lossyScale; return new Vector2(Mathf.Abs(s.x), Mathf.Abs(s.y)); } }
         internal virtual Vector2 HalfSize { get { return Vector2.zero; } }
@@ -32,18 +31,7 @@ namespace UnityEngine
         internal override Vector2 HalfSize { get { return new Vector2(size.x * Scale.x, size.y * Scale.y) * 0.5f; } }
     }
 
-    public class PolygonCollider2D : Collider2D
-    {
-        public Vector2[] points = { new Vector2(-0.5f, -0.5f), new Vector2(0.5f, 0.5f) };
-        internal override Vector2 HalfSize
-        {
-            get
-            {
-                float w = points.Max(p => Mathf.Abs(p.x)), h = points.Max(p => Mathf.Abs(p.y));
-                return new Vector2(w * Scale.x, h * Scale.y);
-            }
-        }
-    }
+    public class PolygonCollider2D : Collider2D { }
 
     public class Rigidbody2D : Component
     {
@@ -73,12 +61,7 @@ namespace UnityEngine
         static readonly HashSet<(int, int)> ignored = new HashSet<(int, int)>();
         internal static readonly Dictionary<(Collider2D, Collider2D), bool> contacts = new Dictionary<(Collider2D, Collider2D), bool>();
 
-        public static void IgnoreLayerCollision(int layer1, int layer2) { IgnoreLayerCollision(layer1, layer2, true); }
-        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)
-        {
-            if (ignore) { ignored.Add((layer1, layer2)); ignored.Add((layer2, layer1)); }
-            else { ignored.Remove((layer1, layer2)); ignored.Remove((layer2, layer1)); }
-        }
+        public static void IgnoreLayerCollision(int layer1, int layer2) { ignored.Add((layer1, layer2)); ignored.Add((layer2, layer1)); }
         internal static void Reset() { ignored.Clear(); contacts.Clear(); }
 
         internal static void Step(float dt)

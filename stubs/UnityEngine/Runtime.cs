@@ -136,7 +136,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public bool IsValid() { return name != null; }
         public static bool operator ==(Scene a, Scene b) { return a.name == b.name; }
         public static bool operator !=(Scene a, Scene b) { return a.name != b.name; }
         public override bool Equals(object o) { return o is Scene && (Scene)o == this; }

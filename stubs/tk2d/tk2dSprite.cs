@@ -26,19 +26,14 @@ public class tk2dBaseSprite : MonoBehaviour
 
 public class tk2dSprite : tk2dBaseSprite { }
 
-/// <summary>Records which of its clips was played last; the host names the clips.</summary>
+/// <summary>Nothing is played: Play only checks the name against the clips the host names.</summary>
 public class tk2dSpriteAnimator : MonoBehaviour
 {
     public string[] clipNames = new string[0];
-    public string currentClip;
 
     public void Play(string name)
     {
         if (System.Array.IndexOf(clipNames, name) < 0)
-        {
             Debug.LogError("tk2dSpriteAnimator: no clip named " + name + " on " + gameObject.name);
-            return;
-        }
-        currentClip = name;
     }
 }
