@@ -115,9 +115,7 @@ public static class Bosses
         {
             float a = i * 120f * Mathf.Deg2Rad;
             var orbGo = Kit.Make("Orb" + i, parent, 150 * Mathf.Cos(a), 150 * Mathf.Sin(a));
-            LevelKit.Sprite2D(orbGo, 60, 60);
-            LevelKit.Circle(orbGo, 30, true);
-            LevelKit.Body(orbGo, true);
+            LevelKit.Round(orbGo, 60, true, true);
             var orb = orbGo.AddComponent<Orb>();
             orb.parentOrb = orber;
             orb.maxHp = 150;
@@ -132,9 +130,7 @@ public static class Bosses
         {
             var orbGo = Kit.Make("OrderOrb" + i, null, 1400, 700);
             orbGo.layer = LevelKit.NoShieldLayer;
-            LevelKit.Sprite2D(orbGo, 50, 50);
-            LevelKit.Circle(orbGo, 25, true);
-            LevelKit.Body(orbGo, true);
+            LevelKit.Round(orbGo, 50, true, true);
             orbGo.AddComponent<FlashTK2D>();
             var orb = orbGo.AddComponent<OrderOrb>();
             orb.parentOrb = orber;
@@ -222,9 +218,7 @@ public static class Bosses
         s2.nextSplitter = s3.gameObject;
 
         var circle = Kit.Make("CircleAttack", null, 960, 540);
-        LevelKit.Sprite2D(circle, 400, 400);
-        LevelKit.Circle(circle, 200, true);
-        LevelKit.Body(circle, true);
+        LevelKit.Round(circle, 400, true, true);
         var attack = circle.AddComponent<CircleAttack>();
         attack.maxHp = 1;
         attack.startsActive = true;
@@ -270,9 +264,7 @@ public static class Bosses
     static Splitter3Shield Shield(string name, Splitter3 splitter, CircleAttack attack, bool second, int hp)
     {
         var go = Kit.Make(name, null, 1400, 700);
-        LevelKit.Sprite2D(go, 220, 220);
-        LevelKit.Circle(go, 110, true);
-        LevelKit.Body(go, true);
+        LevelKit.Round(go, 220, true, true);
         var shield = go.AddComponent<Splitter3Shield>();
         shield.splitter3 = splitter;
         shield.circleAttack = attack;

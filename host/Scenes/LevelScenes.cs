@@ -86,9 +86,7 @@ public static class LevelScenes
 
         var shield = Kit.Tagged("FocusShield", "FocusShield", go);
         shield.layer = LevelKit.ShieldLayer;
-        LevelKit.Sprite2D(shield, 180, 180);
-        LevelKit.Circle(shield, 90, true);
-        LevelKit.Body(shield, true);
+        LevelKit.Round(shield, 180, true, true);
         shield.AddComponent<FocusShield>().maxHp = 40;   // the Focus's full hp: a tutorial refill heals by it
 
         var bubble = Kit.Make("Bubble", go);

@@ -558,9 +558,7 @@ public static class Pools
     {
         var go = Kit.Prefab("Bean");
         go.layer = LevelKit.BeanLayer;
-        LevelKit.Sprite2D(go, 24, 24);
-        LevelKit.Circle(go, 12, false);
-        LevelKit.Body(go, false);
+        LevelKit.Round(go, 24, false, false);
         go.AddComponent<Bean>();
         return go;
     }
