@@ -40,7 +40,7 @@ public class Shake : MonoBehaviour
 		// Initialize camera shaking
 		shakeIntensity = 0f;
 		// The origin is captured on enable; non-camera objects refresh it on every shake call.
-		originPosition = cameraTransform.position;
+		originPosition = cameraTransform.localPosition;
 
 		//Set if shake on start
 		if(shakeOnLoad)
@@ -64,7 +64,7 @@ public class Shake : MonoBehaviour
 	{
 		if(!thisIsTheCamera)
 		{
-			originPosition = cameraTransform.position;
+			originPosition = cameraTransform.localPosition;
 		}
 		timeToShake = true;
 		shakeTimer = shakeTime;
@@ -76,7 +76,7 @@ public class Shake : MonoBehaviour
 	{
 		if(!thisIsTheCamera)
 		{
-			originPosition = cameraTransform.position;
+			originPosition = cameraTransform.localPosition;
 		}
 		// Growth stops once the total passes 7, but the last step can overshoot, e.g. 6.9 + 0.5 =
 		// 7.4.
@@ -102,7 +102,7 @@ public class Shake : MonoBehaviour
 
 		yield return new WaitForSeconds(shakeTimer);
 		//only shake for a certain amount of time
-		timeToShake = false;
+		timeToShake = shakeIntensity > shakeAmount || infiniteShake > 0;
 		//slowly lessen shake
 		shakeIntensity -= shakeAmount;
 		// Only this call's amount is removed, so overlapping shakes keep the remainder.
@@ -116,7 +116,7 @@ public class Shake : MonoBehaviour
 
 	public void EndShake()
 	{
-		cameraTransform.position = new Vector3(originPosition.x,originPosition.y,defaultZ);
+		cameraTransform.localPosition = new Vector3(originPosition.x,originPosition.y,defaultZ);
 		shakeIntensity = 0f;
 		infiniteShake = 0f;
 	}
@@ -142,9 +142,9 @@ public class Shake : MonoBehaviour
 
 		if(thisIsTheCamera)
 		{
-			// The camera snaps to (0, 0, -10) whenever no timed shake runs, whatever
+			// The camera snaps to (0, 0, -10) whenever no shake runs, whatever
 			// originPosition holds.
-			if ((shakeIntensity<=0 || !timeToShake)) 
+			if (((shakeIntensity<=0 && infiniteShake<=0) || !timeToShake)) 
 			{
 				//setting back to origin position
 				if(cameraTransform.position != new Vector3(0, 0, -10))

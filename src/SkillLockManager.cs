@@ -31,6 +31,7 @@ public class SkillLockManager : MonoBehaviour
 		//Toggle off Hud
 		TouchManager.tapDisabled = true;
 		TouchManager.barrierDisabled = true;
+		TouchManager.bombDisabled = false;
 
 		// Exactly one of the three lock prompts stays shown.
 		if (!bomb.activeSelf)
@@ -55,6 +56,7 @@ public class SkillLockManager : MonoBehaviour
 		//Toggle off Hud
 		TouchManager.barrierDisabled = true;
 		TouchManager.bombDisabled = true;
+		TouchManager.tapDisabled = false;
 
 		if (bomb.activeSelf)
 		{
@@ -78,6 +80,7 @@ public class SkillLockManager : MonoBehaviour
 		//Toggle off Hud
 		TouchManager.tapDisabled = true;
 		TouchManager.bombDisabled = true;
+		TouchManager.barrierDisabled = false;
 
 		if (bomb.activeSelf)
 		{

@@ -117,4 +117,14 @@ public class PlayTests : Play
         var sprite = ring.GetComponent<tk2dSprite>();
         Assert.Contains(Enumerable.Range(0, 6).Select(i => { Do("wait 0.05"); return sprite.color.a; }), a => a < 1);
     }
+
+    [Fact]
+    public void ACellDriftingIntoASideWallAtAnAngleBouncesOffItAndKeepsItsClimb()
+    {
+        PlayLevel("Level1-5", ToLevel1_4);
+        var cell = Spawned<Bean>(() => PoolManager.Instance.SpawnBean(new Vector3(40, 300, 0), 1)).Single();
+        cell.direction = new Vector2(-0.6f, 0.8f);
+        Do("wait 2");
+        Assert.Equal(new Vector2(0.6f, 0.8f), cell.direction);
+    }
 }

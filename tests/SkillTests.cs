@@ -95,8 +95,10 @@ public class SkillTests : Play
         Assert.Contains("label ComboCells: Cells 110%", shown);
         Assert.Contains("label ComboDamage: Damage 107%", shown);
         int combo = Strike(jet, 0.25f);
+        Do("wait 1");                                      // the strikes' shakes are over; the combo's shake goes on
+        Assert.NotEqual(new Vector3(0, 0, -10), Camera.main.transform.position);
 
-        Do("wait 2.3");
+        Do("wait 1.3");
         Assert.Contains("label ComboAnnounce: Combo Ended", Do("show"));
         Assert.True(Strike(jet, 0.25f) < combo);            // the same strike, now without the 7.5%
     }
