@@ -16,9 +16,9 @@ public class CenterOnStart : MonoBehaviour {
             // Figure out the difference between the chosen child and the panel's center in local coordinates
 
             UIScrollView sv = panel.GetComponent<UIScrollView>();
-            // Negating the object's panel-local position gives the offset that brings it to the
-            // panel origin.
-            Vector3 pos = -panel.cachedTransform.InverseTransformPoint(transform.position);
+            // The panel's position less the object's panel-local position brings the object to
+            // the panel origin.
+            Vector3 pos = panel.cachedTransform.localPosition - panel.cachedTransform.InverseTransformPoint(transform.position);
 
             if(!sv.canMoveHorizontally) pos.x = panel.cachedTransform.localPosition.x;
             if(!sv.canMoveVertically) pos.y = panel.cachedTransform.localPosition.y;

@@ -17,7 +17,7 @@ public class DeathExplosionParti : MonoBehaviour
 
 	public float secondsTilDespawn = 0.5f;
 
-	private bool firstLoad;
+	private bool firstLoad = true;
 
 	private PoolManager pool;
 

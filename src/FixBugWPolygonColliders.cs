@@ -21,7 +21,7 @@ public class FixBugWPolygonColliders : MonoBehaviour
 			
 			else
 			{
-				Destroy(p);
+				DestroyImmediate(p);
 			}
 		}
 	}

@@ -49,7 +49,7 @@ public class FlasherUI : MonoBehaviour {
         flashing = true;
 
         // The coroutine runs on this component, so it must be active to start one.
-        if (gameObject.activeSelf || sprite.gameObject.activeSelf)
+        if (gameObject.activeSelf)
         {
             StartCoroutine(FlashColors(flashRate));
         }

@@ -26,6 +26,8 @@ public class NavButtonUI : MonoBehaviour
 	void OnEnable()
 	{
 		uiBtn.normalSprite = normalSpriteStorage;
+		if (thisPageBtnSelected)
+			StartCoroutine(DelayAnchorBug());
 	}
 
 	IEnumerator DelayAnchorBug()

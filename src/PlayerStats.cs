@@ -533,7 +533,7 @@ public class PlayerStats : ScriptableObject {
 
     /// <summary>
     /// Resets stats to the defaults and clears purchases, currency and skills. LevelsBeaten is
-    /// kept. playerLevel becomes 0, while its field starts at 1.
+    /// kept. playerLevel goes back to its starting 1.
     /// </summary>
     public void ResetInventory() {
         ResetStats();
@@ -542,7 +542,7 @@ public class PlayerStats : ScriptableObject {
         Inventory.Clear();
         totalBeans = 0;
         skillPoints = 0;
-        playerLevel = 0;
+        playerLevel = 1;
 
         Skills.Clear();
         Debug.Log(Inventory.Count + " items in Inventory");

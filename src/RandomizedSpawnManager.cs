@@ -117,8 +117,6 @@ public class RandomizedSpawnManager : SpawnManager
     {
         int spawnerToSpawnFrom = Random.Range(0, spawnerArray.Length);
         int randomNumberToSpawnSomething = Random.Range(0, 100);
-        // Here the razor band spawns a jet and the jet band a razor, each gated by the other
-        // type's flag.
         if(randomNumberToSpawnSomething >= 40)
         {
             if (spawnHex)
@@ -130,14 +128,14 @@ public class RandomizedSpawnManager : SpawnManager
         {
             if(spawnRazor)
             {
-                PoolManager.Instance.SpawnJet(spawnerArray[spawnerToSpawnFrom].position);
+                PoolManager.Instance.SpawnRazor(spawnerArray[spawnerToSpawnFrom].position);
             }
         }
         else if(randomNumberToSpawnSomething >= 5 && randomNumberToSpawnSomething < 20)
         {
             if(spawnJet)
             {
-                PoolManager.Instance.SpawnRazor(spawnerArray[spawnerToSpawnFrom].position);
+                PoolManager.Instance.SpawnJet(spawnerArray[spawnerToSpawnFrom].position);
             }    
 
         }

@@ -5,6 +5,6 @@ public class RotationRandomizer : MonoBehaviour {
 	{
 		// A fresh random z angle is picked each time the object is enabled, not only once.
 		float ranSpin = Random.Range (0f, 360f);
-		transform.rotation=Quaternion.Euler(transform.rotation.x,transform.rotation.y,ranSpin);
+		transform.rotation=Quaternion.Euler(transform.eulerAngles.x,transform.eulerAngles.y,ranSpin);
 	}
 }

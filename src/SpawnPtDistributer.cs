@@ -38,8 +38,8 @@ public class SpawnPtDistributer : MonoBehaviour
 		if (side == Side.top)
 		{
 			// Dividing by count-1 puts the first and last points at both ends of the width. A
-			// single child divides by zero.
-			float newWidth = spawnPtScreenWidth / (transform.childCount - 1);
+			// single child sits at the left end.
+			float newWidth = spawnPtScreenWidth / Mathf.Max(1, transform.childCount - 1);
 			
 			for (int i = 0; i < transform.childCount; i++)
 			{
@@ -52,7 +52,7 @@ public class SpawnPtDistributer : MonoBehaviour
 	
 		if (side == Side.bottom)
 		{
-			float newWidth = spawnPtScreenWidth / (transform.childCount - 1);
+			float newWidth = spawnPtScreenWidth / Mathf.Max(1, transform.childCount - 1);
 			
 			for (int i = 0; i < transform.childCount; i++)
 			{
