@@ -22,7 +22,7 @@ public class Absorber : Enemy
 	{
         base.OnEnable();
 		// Begins moving sideways; the delegate always holds one movement at a time.
-		behaviorDelegate += GoSideways;
+		behaviorDelegate = GoSideways;
         
 	}
 

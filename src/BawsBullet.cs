@@ -30,9 +30,9 @@ public class BawsBullet : Bullet {
   }
 
   public override void Dead (bool silent) {
-    base.Dead (false);
+    base.Dead (silent);
     PoolManager.Instance.DespawnBawsBullet();
     // TP off
-    gameObject.SetActive (silent);
+    gameObject.SetActive (false);
   }
 }

@@ -82,8 +82,7 @@ public class BulletParent : Enemy
 	public override void Dead(bool silent)
 	{
 		cantBeTouchedByPlayer = false;
-		// Always passes silent as false, whatever the caller asked.
-		base.Dead(silent: false);
+		base.Dead(silent);
 		PoolManager.Instance.DespawnBullet();
 	}
 

@@ -19,6 +19,7 @@ public class Electric : Enemy
 		base.OnDisable();
 		// Clears the electric state on disable so a pooled copy does not come back electric.
 		DeElectrify();
+		warningParticle.SetActive(false);
 		((MonoBehaviour)this).StopAllCoroutines();
 	}
 

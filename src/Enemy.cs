@@ -39,6 +39,7 @@ public class Enemy : Entity {
 
 	public int beans = 1;
 	public int beanValue = 1;
+	private int defaultBeanValue;
 	public int collideDamage = 1;
 	public static int ranged = 2;	// damage of the bullets SpawnManager fires without a shooter
 
@@ -146,6 +147,7 @@ public class Enemy : Entity {
 
 		defaultSpeed = speed;
 		preSlowSpeed = defaultSpeed;
+		defaultBeanValue = beanValue;
 
 		originalBrightColor = brightFlashColor;
 
@@ -192,13 +194,14 @@ public class Enemy : Entity {
 				thisTransform.position = GetRandomAttackPosition(spawnBufferX, spawnBufferY);
 			}
 
-			if (growOnIntro) {
+			if (growOnIntro && !worriedAboutOverlap) {
 				PrepForGrow();
 			}
 
 			// Restores the speed saved before any slow, so a slow never carries into the next use.
 			defaultSpeed = preSlowSpeed;
 			speed = defaultSpeed;
+			beanValue = defaultBeanValue;
 
 			brightFlashColor = originalBrightColor;
 		}
@@ -704,17 +707,17 @@ public class Enemy : Entity {
 
 		int damageToTake = (int)(rawDamage * adjustDamageByThisPercent);
 
+		if (hp <= damageToTake && GameState.playerStats.Skills.Contains("BarrierCells")) {
+			// Raises the value of each dropped bean by 30%, rounded up, before Dead drops them.
+			// For example, 3 becomes 3 + ceil(0.9) = 4.
+			beanValue += Mathf.CeilToInt((beanValue * .30f));
+		}
+
 		AdjustHealth(-(damageToTake));
 
 		// Fuel is added on the killing hit only. Each kill restores one eighth.
 		if (hp <= 0 && GameState.playerStats.Skills.Contains("BarrierRecharge")) { // if I kill, recharge barrier 1/8th
 			TouchManager.barrierFuel += .125f;
-		}
-
-		if (hp <= 0 && GameState.playerStats.Skills.Contains("BarrierCells")) {
-			// Raises the value of each dropped bean by 30%, rounded up, before Dead drops them.
-			// For example, 3 becomes 3 + ceil(0.9) = 4.
-			beanValue += Mathf.CeilToInt((beanValue * .30f));
 		}
 
 		DmgNumbers(damageToTake, Color.white);
@@ -764,11 +767,11 @@ public class Enemy : Entity {
 			}
 		}
 
-		AdjustHealth(-(damageToTake));
-
-		if (hp <= 0 && GameState.playerStats.Skills.Contains("BarrierCells")) {
+		if (hp <= damageToTake && GameState.playerStats.Skills.Contains("BarrierCells")) {
 			beanValue += Mathf.CeilToInt((beanValue * .30f));
 		}
+
+		AdjustHealth(-(damageToTake));
 
 		DmgNumbers(damageToTake, new Color32(8, 219, 173, 255));
 		shake.Shaker(1 + ComboDamageText.damageMultiplier);
@@ -826,7 +829,7 @@ public class Enemy : Entity {
 					// A negative speed moves the other way. It is shrunk toward zero by adding,
 					// and both values are capped at 0 so the slow can never flip the direction.
 					if (speed < 0) {
-						speed += speed * GameState.playerStats.slowPercentage;
+						speed -= speed * GameState.playerStats.slowPercentage;
 						if (speed >= 0) {
 							speed = 0f;
 						}
@@ -875,6 +878,10 @@ public class Enemy : Entity {
 				// Each bomb hit trims another 25% and truncates, so 4 becomes 3. Bosses keep their
 				// contact damage.
 				collideDamage = (int)(collideDamage - collideDamage * .25f);
+
+				if (collideDamage < 1) {
+					collideDamage = 1;
+				}
 			}
 		}
 

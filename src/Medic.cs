@@ -41,7 +41,7 @@ public class Medic : Enemy
             attackPosition = GetRandomAttackPosition(0, 0);
             // Each step removes itself from the delegate and adds the next; only one step should
             // be attached at a time.
-            behaviorDelegate += GetInPosition;
+            behaviorDelegate = GetInPosition;
         }
     }
 

@@ -28,10 +28,10 @@ public class Swarmer : Enemy {
 		base.OnEnable();
 		// Each swarmer adds one to the wave counter that bosses wait on.
 		SpawnManager.enemiesLeft++;
-			// ChooseNextPosition already subscribes GetInPosition, so the line after it subscribes
-			// the handler a second time.
+			// ChooseNextPosition already subscribes GetInPosition, so the line after it keeps the
+			// handler subscribed once.
 			ChooseNextPosition();
-			behaviorDelegate += GetInPosition;
+			behaviorDelegate = GetInPosition;
 	}
 
 	public override void OnDisable() {

@@ -15,6 +15,9 @@ public abstract class Play : IDisposable
     public static readonly string[] ToLevel1_5 = ToLevel1_4.Concat(new[] { "Level1-5" }).ToArray();
 
     public static readonly string[] ToLevel1_7 = ToLevel1_5.Concat(new[] { "Level1-6", "Level1-7" }).ToArray();
+    public static readonly string[] ToLevel4_4 = ToLevel1_7.Concat(new[] { "Level1-Boss" })
+        .Concat(Enumerable.Range(1, 6).Select(i => "Level2-" + i)).Concat(new[] { "Level2-Boss" })
+        .Concat(Enumerable.Range(1, 7).Select(i => "Level3-" + i)).Concat(new[] { "Level3-Boss", "Level4-1", "Level4-2", "Level4-3" }).ToArray();
 
     protected readonly string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
     readonly List<string> output = new List<string>();

@@ -117,4 +117,49 @@ public class PlayTests : Play
         var sprite = ring.GetComponent<tk2dSprite>();
         Assert.Contains(Enumerable.Range(0, 6).Select(i => { Do("wait 0.05"); return sprite.color.a; }), a => a < 1);
     }
+
+    [Fact]
+    public void AMedicKilledOnItsWayAndTheSwarmersMoveAtTheirOwnSpeedAlsoWhenThePoolBringsThemBack()
+    {
+        PlayLevel("Level4-4", ToLevel4_4);
+        var medic = Spawned<Medic>(() => PoolManager.Instance.SpawnMedic(new Vector3(300, 300, 0))).Single();
+        Do("wait 0.1");
+        while (medic.gameObject.activeSelf) Strike(medic, 1);
+        for (int i = 0; i < 40 && !medic.gameObject.activeSelf; i++)   // the pool comes round to the same copy
+        {
+            PoolManager.Instance.SpawnMedic(new Vector3(300, 300, 0));
+            Do("wait 0.02");
+        }
+        var at = medic.transform.position;
+        Do("wait 0.1");
+        Assert.InRange(Vector3.Distance(at, medic.transform.position), 15, 25);   // 200 a second
+
+        PlayLevel("Level1-5", ToLevel1_4);
+        var swarm = Spawned<SwarmManager>(() => PoolManager.Instance.SpawnSwarm(new Vector3(1500, 300, 0))).Single();
+        Do("wait 1.5");
+        var swarmer = swarm.swarmArray[0].transform;
+        at = swarmer.localPosition;
+        Do("wait 0.1");
+        Assert.InRange(Vector3.Distance(at, swarmer.localPosition), 15, 25);      // 200 a second, beside the leader
+    }
+
+    [Fact]
+    public void ABombSlowsAnAbsorberAlsoOnItsWayBackFromAWall()
+    {
+        PlayLevel("Level4-4", ToLevel4_4, "BombSlow");
+        var absorber = Spawned<Absorber>(() => PoolManager.Instance.SpawnAbsorber(new Vector3(200, 500, 0))).Single();
+        for (int i = 0; i < 30 && absorber.speed > 0; i++) Do("wait 0.1");    // the left wall turns it
+        PoolManager.Instance.SpawnBombCollider(absorber.transform.position, 0);
+        Do("wait 0.1");
+        Assert.Equal(-8000 * (1 - 0.35f), absorber.speed, 0);                  // slowed by 25% + 10%
+    }
+
+    [Fact]
+    public void ABawsBulletToldToDieSilentlyLeaves()
+    {
+        PlayLevel("Level1-Boss", ToLevel1_7);
+        var bullet = Spawned<BawsBullet>(() => PoolManager.Instance.SpawnBawsBullet(new Vector3(300, 800, 0))).Single();
+        bullet.Dead(true);
+        Assert.False(bullet.gameObject.activeSelf);
+    }
 }

@@ -110,4 +110,29 @@ public class SkillTests : Play
         KillRings(1, 400, 700);
         Assert.Contains("label ComboAnnounce: Combo Up", Do("show"));
     }
+
+    [Fact]
+    public void WithBarrierCellsADeflectionKillDropsCellsWorthMoreOnlyForThatKill()
+    {
+        PlayLevel("Level1-5", ToLevel1_4, "BarrierCells");
+        System.Func<HexRing> spawn = () => Spawned<HexRing>(() => PoolManager.Instance.SpawnHexRing(new Vector3(400, 300, 0))).SingleOrDefault();
+        var ring = spawn();
+        ring.hp = 1;
+        ring.TakeBarrierDeflectionDamage(300);                  // a barrier threw its bullet back
+        Assert.Matches(@"cell 2 at \(400, 300\)", Do("show"));  // 1 + 30%, rounded up
+        for (int i = 0; i < 40 && spawn() != ring; i++) { }     // the pool comes round to the same copy
+        while (ring.gameObject.activeSelf) Strike(ring, 1);
+        Assert.Matches(@"cell 1 at \(400, 300\)", Do("show"));
+    }
+
+    [Fact]
+    public void WithBombDefenseABombedEnemyStillHurtsTheFocusItReaches()
+    {
+        PlayLevel("Level4-4", ToLevel4_4, "BombDefense");
+        var ring = Spawned<HexRing>(() => PoolManager.Instance.SpawnHexRing3(new Vector3(1150, 486, 0))).Single();
+        PoolManager.Instance.SpawnBombCollider(ring.transform.position, 0);
+        int hp = GameState.playerStats.hp;
+        for (int i = 0; i < 100 && ring.gameObject.activeSelf; i++) Do("wait 0.1");
+        Assert.Equal(hp - 1, GameState.playerStats.hp);
+    }
 }
