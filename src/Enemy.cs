@@ -954,7 +954,8 @@ public class Enemy : Entity {
 
 		if (!immuneToSlow) {
 			defaultSpeed = preSlowSpeed;
-			speed = defaultSpeed;
+			// The speed keeps its direction, as an Absorber turned by a wall may be moving either way.
+			speed = Mathf.Sign(speed) * Mathf.Abs(defaultSpeed);
 		}
 
 		if (bombFxParti != null) {

@@ -152,6 +152,8 @@ public class PlayTests : Play
         PoolManager.Instance.SpawnBombCollider(absorber.transform.position, 0);
         Do("wait 0.1");
         Assert.Equal(-8000 * (1 - 0.35f), absorber.speed, 0);                  // slowed by 25% + 10%
+        Do("wait 2.5");
+        Assert.Equal(-8000, absorber.speed);                                  // and on its way still when the status ends
     }
 
     [Fact]
