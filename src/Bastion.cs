@@ -132,8 +132,8 @@ public class Bastion : Boss {
 			break;
 		case 5:
 			int roll = Random.Range(1, 3);
-			// hp is compared with a fraction of itself, so this holds only for negative hp.
-			if (hp < hp * 0.4f)
+			// Below 40% of its health the spiral is forced.
+			if (hp < maxHp * 0.4f)
 			{
 				roll = 2;
 			}

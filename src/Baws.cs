@@ -60,6 +60,7 @@ public class Baws : Boss {
     base.Start ();
     if (firstTimeThisLoaded) {
       DecideOnNextRoutine ();
+      firstTimeThisLoaded = false;
     }
   }
 

@@ -70,13 +70,16 @@ public class Drainer : Enemy
 
 	public override void Dead(bool silent)
 	{
-		if ((Object)(object)focus != (Object)null)
+		if (reachedFocus && (Object)(object)focus != (Object)null)
 		{
 			focus.DeactivateDrain();
 		}
-		// The drain is given back on death and capped at the player's base rate, so the rate never
-		// goes above it even if it was never reduced.
-		TouchManager.fuelRechargeRate += rechargeDrain;
+		// The drain is given back on death by a drainer that reached the shield, and capped at the
+		// player's base rate, so the rate never goes above it.
+		if (reachedFocus)
+		{
+			TouchManager.fuelRechargeRate += rechargeDrain;
+		}
 		if (TouchManager.fuelRechargeRate > GameState.playerStats.barrierRechargeRate)
 		{
 			TouchManager.fuelRechargeRate = GameState.playerStats.barrierRechargeRate;

@@ -108,7 +108,11 @@ public class Muddler : Enemy
         immuneToBomb = false;
         immuneToHarvester = false;
         immuneToFriendBullet = false;
-        hp = preConfuseHp;
+        // Only the Muddler whose confuser is up set its hp to 1 in DoConfuse.
+        if (focusConfuser.activeSelf)
+        {
+            hp = preConfuseHp;
+        }
         GameState.playerStats.confused = false;
         parti.Stop(true, ParticleSystemStopBehavior.StopEmittingAndClear);
         focusConfuser.SetActive(false);

@@ -85,6 +85,7 @@ public class Orber : Boss {
 		} else {
 			StartCoroutine (Reappear (2, new Vector2 (200, 75)));
 			pattern = 2;
+			StartCoroutine (pattern2);
 			StartCoroutine (LaunchOrderOrbs (3));
 			SetInvulnerable ();
 		}
@@ -93,6 +94,7 @@ public class Orber : Boss {
 	private IEnumerator LaunchOrderOrbs (float waitTime)
 	{
 		orderOrbsToSendOut.Clear ();
+		orderOrbGoalPositions.Clear ();
 		correctOrbIndex = 0;
 
 		yield return new WaitForSeconds (1);

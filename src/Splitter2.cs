@@ -161,8 +161,8 @@ public class Splitter2 : Splitter {
 		int bulletsToFire = 2;
 		int bulletDamage = 3;
 		// Timer covers the wait before shooting, all shot intervals and the trailing wait: 2 +
-		// 0.25*2 + 1.25 = 3.75 seconds.
-		float timerBarTime = waitTime + timeBetweenShots * bulletsToFire + waitBeforeShooting;
+		// 0.25*4 + 1.25 = 4.25 seconds.
+		float timerBarTime = waitTime + timeBetweenShots * bulletsToFire * 2 + waitBeforeShooting;
 		StartTimerBar(timerBarTime);
 		splitter2pt2.StartTimerBar (timerBarTime);
 		// Truncation makes this 1 for most of the fight and 2 only near zero hp.

@@ -202,7 +202,7 @@ public class Splitter3 : Splitter {
 		// Stays stopped for the first quarter of the window, then ramps the speed back over the
 		// rest.
 		yield return new WaitForSeconds(time * 0.25f);
-		while (rotate.speed > defaultRotateSpeed) {
+		while (rotate.speed < defaultRotateSpeed) {
 			rotateTime += (Time.deltaTime/time) * 0.75f;
 
 			rotate.speed = Mathf.Lerp(0, defaultRotateSpeed, rotateTime);

@@ -35,6 +35,7 @@ public class Thief : Enemy {
         // active in the scene.
         if (!firstLoad || startsActive)
         {
+            beanList.Clear();
             RandomizeDestination();
             StartCoroutine(RunAwayTimer());
         }

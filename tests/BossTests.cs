@@ -62,6 +62,27 @@ public class BossTests : Play
         Assert.InRange(Mathf.Atan2(flown.y, flown.x) - Mathf.Atan2(toFocus.y, toFocus.x), -0.035f, 0.035f);   // 2 degrees
     }
 
+    [Fact]
+    public void BawsTakesUpItsRoutinesAgainWhenItIsDisabledAndEnabled()
+    {
+        Enter("Level1-Boss");
+        var baws = Live<Baws>().Single();
+        Do("wait 3");
+        baws.gameObject.SetActive(false);
+        baws.gameObject.SetActive(true);
+        Do("wait 0.5");
+        Assert.Contains("slider BossTimeBar", Do("show"));   // it reappears and times its next attack
+    }
+
+    [Fact]
+    public void OrberSendsWavesInTheOrderOrbPhase()
+    {
+        Enter("Level2-Boss");
+        var orber = Live<Orber>().Single();
+        foreach (var orb in orber.orbs) Beat(orb);          // the resistance orbs fall: an 8 s stun, then the order orbs
+        Assert.NotEmpty(Spawned<WallBouncer>(() => Do("wait 9")));   // the level's own waves bring only rings
+    }
+
     // As a new player: New Game, the tutorial level won by debug key T, Continue to the Map, every level opened in the
     // Debug room, then the level chosen and started, the Focus made invincible (debug key I) to give time.
     void Enter(string level)

@@ -117,4 +117,66 @@ public class PlayTests : Play
         var sprite = ring.GetComponent<tk2dSprite>();
         Assert.Contains(Enumerable.Range(0, 6).Select(i => { Do("wait 0.05"); return sprite.color.a; }), a => a < 1);
     }
+
+    // A late level, every level beaten, the Focus made invincible (debug key I) to give time.
+    void PlayLate(string level)
+    {
+        PlayLevel(level, Pools.Levels.ToArray());
+        Do("key I");
+    }
+
+    static void Kill(Enemy enemy)
+    {
+        for (int i = 0; i < 100 && enemy.gameObject.activeSelf; i++) enemy.TakeTapDamage();
+    }
+
+    [Fact]
+    public void ADrainerKilledOnItsWayInLeavesTheDrainOfOneAtTheShield()
+    {
+        PlayLate("Level4-7");
+        Assert.Single(Spawned<Drainer>(() => PoolManager.Instance.SpawnDrainer(new Vector3(1160, 486, 0))));   // it reaches the shield
+        Do("wait 1.5");
+        float drained = TouchManager.fuelRechargeRate;
+        Assert.True(drained < GameState.playerStats.barrierRechargeRate);
+        Kill(Spawned<Drainer>(() => PoolManager.Instance.SpawnDrainer(new Vector3(200, 900, 0))).Single());
+        Assert.Equal(drained, TouchManager.fuelRechargeRate);
+        Assert.True(Active("Drain Waves"));
+    }
+
+    [Fact]
+    public void AMuddlerThatFindsThePlayerAlreadyConfusedKeepsItsHealth()
+    {
+        PlayLate("Level4-7");
+        var muddlers = Spawned<Muddler>(() => { PoolManager.Instance.SpawnMuddler(new Vector3(300, 300, 0)); PoolManager.Instance.SpawnMuddler(new Vector3(1600, 800, 0)); });
+        Assert.Equal(2, muddlers.Length);
+        for (int i = 0; i < 200; i++)
+        {
+            Do("wait 0.1");
+            Assert.All(muddlers.Where(m => m.gameObject.activeSelf), m => Assert.True(m.hp > 0));
+        }
+    }
+
+    [Fact]
+    public void AThiefBackFromThePoolCarriesNoCellFromItsLastLife()
+    {
+        PlayLate("Level4-7");
+        System.Func<Thief> spawn = () => Spawned<Thief>(() => PoolManager.Instance.SpawnThief(new Vector3(200, 900, 0))).SingleOrDefault();
+        var thief = spawn();
+        var cell = Spawned<Bean>(() => PoolManager.Instance.SpawnBean(thief.transform.position, 1)).Single();
+        Do("wait 0.1");
+        Assert.True(cell.captured);
+        Kill(thief);
+        // From here nothing else is in play: the other enemies go silently (no cells) and the cells go home.
+        System.Action clear = () =>
+        {
+            foreach (var enemy in Live<Enemy>().Where(e => e != thief)) enemy.Dead(true);
+            foreach (var bean in ArsenalSpawner.Beans.ToList()) bean.GoToFocus();
+            Do("wait 0.5");
+        };
+        for (int i = 0; i < 4; i++) clear();
+        for (int i = 0; i < 4 && spawn() != thief; i++) clear();
+        for (int i = 0; i < 35; i++) clear();                 // past the 17 s at which it flashes if it carries a cell
+        Assert.True(thief.gameObject.activeSelf);
+        Assert.False(thief.GetComponent<FlashTK2D>().flashing);
+    }
 }
