@@ -14,6 +14,7 @@ public class DmgNumber : MonoBehaviour
 
 	Vector3 defaultScale;
 	Vector3 dmgScale;
+	Vector3 startScale;
 	int thisDmg;
 	bool firstLoad = true;
 	float scaleMultiplier = 1;
@@ -49,7 +50,6 @@ public class DmgNumber : MonoBehaviour
 			UIManager.OnUnpause -= ReEnable;
 			
 			uiLabel.color = defaultColor;
-			PoolManager.Instance.DeSpawnDmgNum();
 		}
 	}
 
@@ -69,7 +69,10 @@ public class DmgNumber : MonoBehaviour
 	void DisableOnWin()
 	{
 		StopAllCoroutines();
-		PoolManager.Instance.DeSpawnDmgNum();
+		if (!isFocusDamageNumber)
+			PoolManager.Instance.DeSpawnDmgNum();
+		if (isFocusDamageNumber)
+			PoolManager.Instance.DeSpawnFocusDmgNum();
         gameObject.SetActive(false);
 	}
     void ReEnable()
@@ -139,6 +142,7 @@ public class DmgNumber : MonoBehaviour
         }
 
         transform.localScale = dmgScale;
+        startScale = dmgScale;
     }
 
 	void Update()
@@ -152,12 +156,12 @@ public class DmgNumber : MonoBehaviour
         // shrinks by 2% of the current size.
         transform.localScale = dmgScale;
 		
-		if (transform.localScale.x >= .25f * dmgScale.x)
+		if (transform.localScale.x >= .25f * startScale.x)
 		    transform.localScale -= .02f * dmgScale * scaleMultiplier;
 		
 		// Once the label is at half size or smaller it turns gray, and the fade below then applies
 		// to the gray.
-		if (transform.localScale.x <= .5f * dmgScale.x)
+		if (transform.localScale.x <= .5f * startScale.x)
 		    uiLabel.color = Color.gray;
 
 		// Alpha reaches 0 at t = 2, the same moment the label despawns.

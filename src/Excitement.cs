@@ -51,6 +51,7 @@ public class Excitement : MonoBehaviour
 		excitePartiMainModule = exciteParti.GetComponent<ParticleSystem>().main;
 
 		defaultPartiStartSpeed = 1800f;
+		partiStartSpeedMultiplier = defaultPartiStartSpeed;
 		buzzKillMultiplier = 1f;
 	}
 	
@@ -127,16 +128,16 @@ public class Excitement : MonoBehaviour
 		// level is gained per call.
 		if (excitePts > excitePtsTilAdd * comboLevel && comboLevel < (maxComboLevel + 1))
 		{	
-			if (comboLevel > maxComboLevel && maxExcitementEvent != null)
-			{
-				maxExcitementEvent();
-			}
-		
 			excitePts = 0;
 			
 			if (theExcitementEvent != null)
 			{
 				theExcitementEvent();
+			}
+
+			if (comboLevel >= maxComboLevel && maxExcitementEvent != null)
+			{
+				maxExcitementEvent();
 			}
 
 			if (Enemy.hitCausedByBomb && GameState.playerStats.Skills.Contains("BombCombo"))

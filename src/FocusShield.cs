@@ -130,7 +130,7 @@ public class FocusShield : Entity
             }
 
             // Death is not raised once victory is set, even at 0 hp.
-            if (GameState.playerStats.hp <= 0 && !UIManager.victory)
+            else if (GameState.playerStats.hp <= 0 && !UIManager.victory)
             {
                 OnFocusDeath?.Invoke();
             }
@@ -145,6 +145,7 @@ public class FocusShield : Entity
         yield return new WaitForSeconds(.25f);
         // Setting hp to 1 first keeps the hp > 0 guard open, so the heal is applied.
         GameState.playerStats.hp = 1;
+        GameState.playerStats.focusDead = false;
         // This calls back into AdjustPlayerstatsHp with a positive amount, which flashes and plays
         // success.
         AdjustPlayerstatsHp(maxHp);

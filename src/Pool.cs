@@ -63,9 +63,8 @@ public class Pool : MonoBehaviour {
     /// </summary>
     IEnumerator FindUnusedCurrent (Vector3 spawnPosition, bool addAsEnemyLeft) {
         while (objList[current].activeSelf) {
-            // This only fires above maxObjs. At exactly maxObjs the search keeps stepping one slot
-            // per frame until something is deactivated.
-            if (currentActiveObjs > maxObjs) {
+            // Fires once every slot is in use, so a search that cannot find a free slot ends.
+            if (currentActiveObjs >= maxObjs) {
                 Debug.LogError ("Max objects was hit while trying to find an inactive one... somehow");
                 yield break;
             }
@@ -95,7 +94,7 @@ public class Pool : MonoBehaviour {
     /// </summary>
     IEnumerator FindUnusedCurrent (bool addToEnemiesLeft) {
         while (objList[current].activeSelf) {
-            if (currentActiveObjs > maxObjs) {
+            if (currentActiveObjs >= maxObjs) {
                 Debug.LogError ("Max objects was hit while trying to find an inactive one... somehow");
                 yield break;
             }
@@ -153,7 +152,7 @@ public class Pool : MonoBehaviour {
     /// </summary>
     IEnumerator FindUnusedCurrentWithGameObject (Vector3 spawnPosition, Enemy enemy, int dmg, float speed, bool doNotPointToFocus) {
         while (objList[current].activeSelf) {
-            if (currentActiveObjs > maxObjs) {
+            if (currentActiveObjs >= maxObjs) {
                 Debug.LogError ("Max objects was hit while trying to find an inactive one... somehow");
                 yield break;
             }
@@ -182,7 +181,7 @@ public class Pool : MonoBehaviour {
 
     IEnumerator FindUnusedCurrentWithGameObject (Vector3 spawnPosition, Enemy enemy, int dmg, float speed, Quaternion angle, bool doNotPointToFocus) {
         while (objList[current].activeSelf) {
-            if (currentActiveObjs > maxObjs) {
+            if (currentActiveObjs >= maxObjs) {
                 Debug.LogError ("Max objects was hit while trying to find an inactive one... somehow");
                 yield break;
             }
@@ -230,7 +229,7 @@ public class Pool : MonoBehaviour {
 
     IEnumerator FindUnusedDmgNumbs (Vector3 spawnPosition, int dmg, Color color) {
         while (objList[current].activeSelf) {
-            if (currentActiveObjs > maxObjs) {
+            if (currentActiveObjs >= maxObjs) {
                 Debug.LogError ("Max objects was hit while trying to find an inactive one... somehow");
                 yield break;
             }
@@ -268,7 +267,7 @@ public class Pool : MonoBehaviour {
     /// </summary>
     IEnumerator FindUnusedHpBar (Enemy enemy) {
         while (objList[current].activeSelf) {
-            if (currentActiveObjs > maxObjs) {
+            if (currentActiveObjs >= maxObjs) {
                 Debug.LogError ("Max objects was hit while trying to find an inactive one... somehow");
                 yield break;
             }
@@ -298,7 +297,7 @@ public class Pool : MonoBehaviour {
 
     IEnumerator FindUnusedCurrentBeans (Vector3 spawnPosition, int value) {
         while (objList[current].activeSelf) {
-            if (currentActiveObjs > maxObjs) {
+            if (currentActiveObjs >= maxObjs) {
                 Debug.LogError ("Max objects was hit while trying to find an inactive one... somehow");
                 yield break;
             }
@@ -328,7 +327,7 @@ public class Pool : MonoBehaviour {
 
     IEnumerator FindUnusedCurrentSwipes (Vector3 spawnPos, Quaternion rotation, float swipeLength) {
         while (objList[current].activeSelf) {
-            if (currentActiveObjs > maxObjs) {
+            if (currentActiveObjs >= maxObjs) {
                 Debug.LogError ("Max objects was hit while trying to find an inactive one... somehow");
                 yield break;
             }
@@ -358,7 +357,7 @@ public class Pool : MonoBehaviour {
 
     IEnumerator FindUnusedCurrentBombs (Vector3 spawnPos, float chargeMultiplier) {
         while (objList[current].activeSelf) {
-            if (currentActiveObjs > maxObjs) {
+            if (currentActiveObjs >= maxObjs) {
                 Debug.LogError ("Max objects was hit while trying to find an inactive one... somehow");
                 yield break;
             }
@@ -388,7 +387,7 @@ public class Pool : MonoBehaviour {
 
     IEnumerator FindUnusedCurrentTaps (Vector3 spawnPos) {
         while (objList[current].activeSelf) {
-            if (currentActiveObjs > maxObjs) {
+            if (currentActiveObjs >= maxObjs) {
                 Debug.LogError ("Max objects was hit while trying to find an inactive one... somehow");
                 yield break;
             }
@@ -432,7 +431,7 @@ public class Pool : MonoBehaviour {
 
     IEnumerator FindUnusedSpawnWithRotation (Vector3 spawnPos, Quaternion rotation) {
         while (objList[current].activeSelf) {
-            if (currentActiveObjs > maxObjs) {
+            if (currentActiveObjs >= maxObjs) {
                 Debug.LogError ("Max objects was hit while trying to find an inactive one... somehow");
                 yield break;
             }
@@ -462,7 +461,7 @@ public class Pool : MonoBehaviour {
 
     IEnumerator FindUnusedBullet (Vector3 spawnPosition, int dmg) {
         while (objList[current].activeSelf) {
-            if (currentActiveObjs > maxObjs) {
+            if (currentActiveObjs >= maxObjs) {
                 Debug.LogError ("Max objects was hit while trying to find an inactive one... somehow");
                 yield break;
             }

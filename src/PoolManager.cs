@@ -48,12 +48,11 @@ public class PoolManager : MonoBehaviour {
     /// </summary>
     public static int maxRapids = 4, totalSpawnedRapids;
     /// <summary>
-    /// This is the only cap enforced inside this class. Awake does not reset its counter.
+    /// This is the only cap enforced inside this class.
     /// </summary>
     public static int maxEnemyPopPartis = 30, totalSpawnedEnemyPopPartis;
     /// <summary>
-    /// Only spikePool counts toward this. spike2Pool is not tracked. Awake does not reset this
-    /// counter.
+    /// Only spikePool counts toward this. spike2Pool is not tracked.
     /// </summary>
     public static int maxSpikes = 1, totalSpawnedSpikes;
 
@@ -67,6 +66,7 @@ public class PoolManager : MonoBehaviour {
         if (Instance != null && Instance != this)
         {
             Destroy(gameObject);
+            return;
         }
         Instance = this;
         // FindGameObjectWithTag returns null when no object carries the tag, so a missing tag ends
@@ -531,13 +531,14 @@ public class PoolManager : MonoBehaviour {
 
         // Reads each cap from its pool's maxObjs, whether or not that pool was loaded this level.
         maxRotators = rotatorPool.maxObjs;
-        // Statics survive scene reloads, so the per-level counters are cleared here. Only the
-        // rotator, thief and rapid counters are reset.
+        // Statics survive scene reloads, so the per-level counters are cleared here.
         totalSpawnedRotators = 0;
         maxThieves = thiefPool.maxObjs;
         totalSpawnedThieves = 0;
         // maxRapids is not taken from a pool, so it keeps its static value of 4.
         totalSpawnedRapids = 0;
+        totalSpawnedEnemyPopPartis = 0;
+        totalSpawnedSpikes = 0;
     }
 
     //Small Enemies
@@ -1159,7 +1160,7 @@ public class PoolManager : MonoBehaviour {
 
     }
     /// <summary>
-    /// Must pair with a successful SpawnSpike. This counter is not reset by Awake.
+    /// Must pair with a successful SpawnSpike.
     /// </summary>
     public void DespawnSpike()
     {
@@ -1530,7 +1531,7 @@ public class PoolManager : MonoBehaviour {
     {
         if (!weenusBulletPool.dontLoadOnThisLevel)
         {
-            weenusBulletPool.SpawnWithGameObject(pos, firingEnemy, dmg, speed, false);
+            weenusBulletPool.SpawnWithGameObject(pos, firingEnemy, dmg, speed, doNotPointToFocus);
         }
         else
         {

@@ -117,4 +117,53 @@ public class PlayTests : Play
         var sprite = ring.GetComponent<tk2dSprite>();
         Assert.Contains(Enumerable.Range(0, 6).Select(i => { Do("wait 0.05"); return sprite.color.a; }), a => a < 1);
     }
+
+    [Fact]
+    public void ADamageNumberGoesBackToItsOwnPoolOnce()
+    {
+        PlayLevel("Level1-5", ToLevel1_4);
+        Do("wait 2");
+        var numbers = GameObject.FindGameObjectWithTag("DmgTxtPool").GetComponent<Pool>();
+        var at = new Vector3(0.5f, 0.5f, 10);
+        PoolManager.Instance.SpawnDmgNum(at, 30, Color.white);
+        PoolManager.Instance.SpawnFocusDmgNum(at, 5, Color.red);
+        Do("wait 1");
+        PoolManager.Instance.SpawnDmgNum(at, 30, Color.white);
+        Do("wait 1.1");                                    // the first two are done, the last one is still up
+        Assert.Equal(Live<DmgNumber>().Count(d => !d.isFocusDamageNumber), numbers.currentActiveObjs);
+    }
+
+    [Fact]
+    public void AFullPoolDropsASpawnItCannotPlace()
+    {
+        PlayLevel("Level1-5", ToLevel1_4);
+        // With the ring pool full but for one copy, two spawns in one frame: one takes the copy, the other is dropped
+        // and does not come later where it was asked for.
+        var rings = PoolManager.Instance.hexRingPool;
+        for (int i = 0; i < 60 && rings.currentActiveObjs < rings.maxObjs; i++)
+        {
+            PoolManager.Instance.SpawnHexRing(new Vector3(300, 300, 0));
+            Do("wait 0.02");
+        }
+        Strike(Live<HexRing>()[10], 1);
+        PoolManager.Instance.SpawnHexRing(new Vector3(1700, 900, 0));
+        PoolManager.Instance.SpawnHexRing(new Vector3(1700, 900, 0));
+        Do("wait 1");
+        Strike(Live<HexRing>()[5], 1);
+        Do("wait 0.5");
+        Assert.Equal(rings.maxObjs - 1, Live<HexRing>().Length);
+    }
+    [Fact]
+    public void EnemiesStillPopAfterALevelWasLeftWhileTheyWerePopping()
+    {
+        PlayLevel("Level1-5", ToLevel1_4);
+        for (int round = 0; round < 2; round++)
+        {
+            for (int i = 0; i < 30; i++) PoolManager.Instance.SpawnHexRing(new Vector3(400, 300, 0));
+            TouchManager.currentTaptimer = 2;
+            Do("tap 400 300", "click PauseBtn", "click RestartBtn", "wait 3");
+        }
+        var pops = Spawned<DeathExplosionParti>(() => Strike(Spawned<HexRing>(() => PoolManager.Instance.SpawnHexRing(new Vector3(400, 300, 0))).Single(), 1));
+        Assert.Single(pops);
+    }
 }

@@ -110,4 +110,24 @@ public class SkillTests : Play
         KillRings(1, 400, 700);
         Assert.Contains("label ComboAnnounce: Combo Up", Do("show"));
     }
+
+    [Fact]
+    public void EachComboLevelSpeedsTheComboParticlesUpATenthAndTheTenthAnnouncesComboMax()
+    {
+        PlayLevel("Level1-6", ToLevel1_5, "StrikeCombo1", "StrikeCombo2");   // a level won by time, not by kills
+        Do("key I");
+        var particles = Live<Excitement>().Single().exciteParti;
+        KillRings(4, 400, 300);
+        Assert.Contains("label ComboAnnounce: Combo Up", Do("show"));
+        Assert.Equal(1800 * 1.1f, particles.main.startSpeedMultiplier, 1);
+
+        string shown = "";
+        for (int i = 0; i < 40 && !shown.Contains("Combo MAX"); i++)
+        {
+            if (Active("OkayBtn")) Do("click OkayBtn");
+            KillRings(8, 400, 300 + i % 2 * 400);
+            shown = Do("wait 0.2", "show");
+        }
+        Assert.Contains("label ComboAnnounce: Combo MAX", shown);
+    }
 }

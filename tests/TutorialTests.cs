@@ -43,4 +43,18 @@ public class TutorialTests : Play
         Assert.Contains("player hp 40/40", Do("wait 0.3", "show"));
         Assert.False(Active("LevelOutcomeScreen"));
     }
+
+    [Fact]
+    public void BeforeLevel1_4IsBeatenAHitThatEmptiesTheFocusAtOnceIsRefilledToo()
+    {
+        Continue(1, 0, new[] { "Level1-1" });
+        Do("click OkayBtn", "wait 1");
+        Live<FocusShield>().Single().AdjustPlayerstatsHp(-GameState.playerStats.hp);
+        if (Active("OkayBtn")) Do("click OkayBtn");                // the first hit's prompt on the life bar
+        Assert.Contains("label Announcement: Keep trying!", Do("wait 0.5", "show"));
+        Assert.Contains("player hp 40/40", Do("wait 0.3", "show"));
+        Assert.False(Active("LevelOutcomeScreen"));
+        var enemy = EnemiesOnScreen().First();
+        Assert.Contains("[sound] tap", Do("wait 2", "tap " + enemy));   // strikes still land
+    }
 }
