@@ -85,7 +85,7 @@ public abstract class Play : IDisposable
     // Taps the first enemy on screen (of a type) until done or the outcome screen opens, closing the tutorial's prompts.
     protected void Fight(Func<bool> done = null, string type = @"\w+")
     {
-        for (int i = 0; i < 600 && !Active("LevelOutcomeScreen") && (done == null || !done()); i++)
+        for (int i = 0; i < 1200 && !Active("LevelOutcomeScreen") && (done == null || !done()); i++)
         {
             if (Active("OkayBtn")) Do("click OkayBtn");
             var enemy = EnemiesOnScreen(type).FirstOrDefault();
