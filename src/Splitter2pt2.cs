@@ -34,8 +34,8 @@ public class Splitter2pt2 : Boss {
 	}
 
 	void TakeDamage(int damage) {
-		// Damage arrives as a positive number here, and adding it to the other half's hp is the
-		// way shared damage is booked.
+		// Damage arrives as a negative number here (NotifyDamageTaken), so adding it to the other
+		// half's hp is the way shared damage is booked.
 		splitter2.hp += damage;
 	}
 

@@ -50,6 +50,7 @@ public class UIManager : MonoBehaviour {
     UILabel goalLabel;
     UITweener reallyTween;
     float timer = 0;
+    Coroutine waveAnnouncement;
 
     //// These are the connections on the outcome screen
 
@@ -189,7 +190,7 @@ public class UIManager : MonoBehaviour {
                     sequenceWaves.gameObject.SetActive(true);
                 }
 
-                StartCoroutine(SetAnnouncementText("Wave " + waves, 1f));
+                waveAnnouncement = StartCoroutine(SetAnnouncementText("Wave " + waves, 1f));
                 break;
             case LevelData.WinningCondition.boss:
                 if(winConditNumberLabel.gameObject.activeSelf)
@@ -650,8 +651,8 @@ public class UIManager : MonoBehaviour {
                 // waves starts at 1, so the first cleared wave announces "Wave 2".
                 waves += 1;
 
-                StopCoroutine("SetAnnouncementText");
-                StartCoroutine(SetAnnouncementText("Wave " + waves, 1f));
+                StopCoroutine(waveAnnouncement);
+                waveAnnouncement = StartCoroutine(SetAnnouncementText("Wave " + waves, 1f));
 
                 winConditNumberLabel.text = SequentialWaves.wavesLeft.ToString();
             }
