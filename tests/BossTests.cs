@@ -100,9 +100,4 @@ public class BossTests : Play
         Beat(form);
         Assert.False(form.gameObject.activeSelf);
     }
-
-    static void Beat(Enemy enemy)
-    {
-        for (int i = 0; i < 3000 && enemy.gameObject.activeSelf; i++) enemy.TakeTapDamage();
-    }
 }

@@ -130,6 +130,12 @@ public abstract class Play : IDisposable
         return hp - enemy.hp;
     }
 
+    // Brings an enemy down through the strike's own damage.
+    protected static void Beat(Enemy enemy)
+    {
+        for (int i = 0; i < 3000 && enemy.gameObject.activeSelf; i++) enemy.TakeTapDamage();
+    }
+
     // The active components of a type that spawn adds to the scene.
     protected static T[] Spawned<T>(Action spawn) where T : Component
     {

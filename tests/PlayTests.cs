@@ -182,11 +182,6 @@ public class PlayTests : Play
         Do("key I");
     }
 
-    static void Kill(Enemy enemy)
-    {
-        for (int i = 0; i < 100 && enemy.gameObject.activeSelf; i++) enemy.TakeTapDamage();
-    }
-
     [Fact]
     public void ADrainerKilledOnItsWayInLeavesTheDrainOfOneAtTheShield()
     {
@@ -195,7 +190,7 @@ public class PlayTests : Play
         Do("wait 1.5");
         float drained = TouchManager.fuelRechargeRate;
         Assert.True(drained < GameState.playerStats.barrierRechargeRate);
-        Kill(Spawned<Drainer>(() => PoolManager.Instance.SpawnDrainer(new Vector3(200, 900, 0))).Single());
+        Beat(Spawned<Drainer>(() => PoolManager.Instance.SpawnDrainer(new Vector3(200, 900, 0))).Single());
         Assert.Equal(drained, TouchManager.fuelRechargeRate);
         Assert.True(Active("Drain Waves"));
     }
@@ -222,7 +217,7 @@ public class PlayTests : Play
         var cell = Spawned<Bean>(() => PoolManager.Instance.SpawnBean(thief.transform.position, 1)).Single();
         Do("wait 0.1");
         Assert.True(cell.captured);
-        Kill(thief);
+        Beat(thief);
         // From here nothing else is in play: the other enemies go silently (no cells) and the cells go home.
         System.Action clear = () =>
         {
@@ -272,6 +267,7 @@ public class PlayTests : Play
         Do("wait 0.5");
         Assert.Equal(rings.maxObjs - 1, Live<HexRing>().Length);
     }
+
     [Fact]
     public void EnemiesStillPopAfterALevelWasLeftWhileTheyWerePopping()
     {
