@@ -30,7 +30,7 @@ public class BulletParent : Enemy
 			{
 				RotateToPointAtFocus();
 			}
-			((MonoBehaviour)this).StartCoroutine(CheckForOutOfBounds());
+			StartCoroutine(CheckForOutOfBounds());
 		}
 	}
 
@@ -44,7 +44,7 @@ public class BulletParent : Enemy
 		base.Start();
 		if (!startsActive)
 		{
-			((Component)this).gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 	}
 
@@ -54,25 +54,25 @@ public class BulletParent : Enemy
 	/// </summary>
 	private void RotateToPointAtFocus()
 	{
-		if ((Object)(object)focus != (Object)null)
+		if (focus != null)
 		{
 			startPoint = Focus.focusPos;
 		}
-		goalPoint = ((Component)this).transform.position;
+		goalPoint = transform.position;
 		// 57.29578 converts radians to degrees; the 90 degree offset makes the sprite's local up
 		// axis point at the shield.
-		angle = Mathf.Atan2(Focus.focusPos.y - ((Component)this).transform.position.y, Focus.focusPos.x - ((Component)this).transform.position.x) * 57.29578f - 90f;
-		((Component)this).transform.localEulerAngles = new Vector3(0f, 0f, angle);
+		angle = Mathf.Atan2(Focus.focusPos.y - transform.position.y, Focus.focusPos.x - transform.position.x) * 57.29578f - 90f;
+		transform.localEulerAngles = new Vector3(0f, 0f, angle);
 	}
 
 	private IEnumerator CheckForOutOfBounds()
 	{
-		while (((Component)this).gameObject.activeSelf)
+		while (gameObject.activeSelf)
 		{
 			// Checked every 10 seconds, so a stray bullet can live up to that long beyond the
 			// bounds before it is removed.
-			yield return (object)new WaitForSeconds(10f);
-			if (isActive && (Mathf.Abs(((Component)this).transform.position.x) > 2500f || Mathf.Abs(((Component)this).transform.position.y) > 2000f))
+			yield return new WaitForSeconds(10f);
+			if (isActive && (Mathf.Abs(transform.position.x) > 2500f || Mathf.Abs(transform.position.y) > 2000f))
 			{
 				Dead(silent: true);
 			}
@@ -98,12 +98,12 @@ public class BulletParent : Enemy
 		{
 			angle = Mathf.Atan2(startPoint.y - goalPoint.y, startPoint.x - goalPoint.x) * 57.29578f + 90f - counterAngle;
 		}
-		((Component)this).transform.localEulerAngles = new Vector3(0f, 0f, angle);
+		transform.localEulerAngles = new Vector3(0f, 0f, angle);
 	}
 
 	public override void OnTriggerEnter2D(Collider2D other)
 	{
-		if (GameState.playerStats.Skills.Contains("BarrierReflect") && !cantBeTouchedByPlayer && (Object)(object)((Component)other).GetComponent<SwipeCollider>() != (Object)null)
+		if (GameState.playerStats.Skills.Contains("BarrierReflect") && !cantBeTouchedByPlayer && other.GetComponent<SwipeCollider>() != null)
 		{
 			// Values run from 0 to 99, so below 25 gives a 25 percent chance to reflect.
 			int roll = Random.Range(0, 100);

@@ -15,18 +15,18 @@ public class BulletToSpiral : Enemy
 		{
 			angle = Mathf.Atan2(Focus.focusPos.y - thisTransform.position.y, Focus.focusPos.x - thisTransform.position.x) * 57.29578f - 90f;
 			thisTransform.localEulerAngles = new Vector3(0f, 0f, angle);
-			((MonoBehaviour)this).StartCoroutine(CheckForOutOfBounds());
+			StartCoroutine(CheckForOutOfBounds());
 		}
 	}
 
 	private IEnumerator CheckForOutOfBounds()
 	{
-		while (((Component)this).gameObject.activeSelf)
+		while (gameObject.activeSelf)
 		{
-			yield return (object)new WaitForSeconds(1f);
+			yield return new WaitForSeconds(1f);
 			// Removed once more than a full screen width or height away from the screen centre,
 			// checked once per second.
-			if (isActive && (Mathf.Abs(thisTransform.position.x - (float)Screen.width * 0.5f) > (float)Screen.width || Mathf.Abs(thisTransform.position.y - (float)Screen.height * 0.5f) > (float)Screen.height))
+			if (isActive && (Mathf.Abs(thisTransform.position.x - Screen.width * 0.5f) > Screen.width || Mathf.Abs(thisTransform.position.y - Screen.height * 0.5f) > Screen.height))
 			{
 				Dead(silent: true);
 			}

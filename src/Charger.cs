@@ -30,16 +30,16 @@ public class Charger : Enemy
 			// With the maximum at 1, every hit taken outside the growing state stops the laser.
 			hitsTilReset = maxHitsTilReset;
 			// No 90 degree offset here, so the charger's local right axis faces the shield.
-			float angleToFocus = Mathf.Atan2(Focus.focusPos.y - ((Component)this).transform.position.y, Focus.focusPos.x - ((Component)this).transform.position.x) * 57.29578f;
+			float angleToFocus = Mathf.Atan2(Focus.focusPos.y - transform.position.y, Focus.focusPos.x - transform.position.x) * 57.29578f;
 			Quaternion rotation = Quaternion.Euler(0f, 0f, angleToFocus);
-			((Component)this).transform.rotation = rotation;
+			transform.rotation = rotation;
 		}
 	}
 
 	public override void GetSetUp()
 	{
 		base.GetSetUp();
-		((MonoBehaviour)this).StartCoroutine(InitiateAttack(timeBetweenAttacks));
+		StartCoroutine(InitiateAttack(timeBetweenAttacks));
 	}
 
 	public override void GotHit(int dmg)
@@ -53,44 +53,44 @@ public class Charger : Enemy
 		}
 		// Every hit queues a fresh attack timer, so several pending attacks may overlap; StopLaser
 		// clears them all with StopAllCoroutines.
-		if (((Component)this).gameObject.activeSelf)
+		if (gameObject.activeSelf)
 		{
-			((MonoBehaviour)this).StartCoroutine(InitiateAttack(timeBetweenAttacks));
+			StartCoroutine(InitiateAttack(timeBetweenAttacks));
 		}
 	}
 
 	private IEnumerator InitiateAttack(float timeTilWarning)
 	{
-		yield return (object)new WaitForSeconds(timeTilWarning);
+		yield return new WaitForSeconds(timeTilWarning);
 		// Skips restarting the charge effect and sound when a charge is already under way.
 		if (!chargicle.isPlaying)
 		{
 			SFXHelper.PlaySFX(SFX.instance.chargerCharging, 0.8f);
 			chargicle.Play();
 		}
-		yield return (object)new WaitForSeconds(2f);
+		yield return new WaitForSeconds(2f);
 		FireLaser();
 	}
 
 	private void FireLaser()
 	{
 		chargicle.Stop();
-		if (!((Component)laser).gameObject.activeSelf)
+		if (!laser.gameObject.activeSelf)
 		{
 			SFXHelper.PlaySFX(SFX.instance.chargerFiring, 0.75f);
-			((Component)laser).gameObject.SetActive(true);
+			laser.gameObject.SetActive(true);
 		}
 	}
 
 	private void StopLaser()
 	{
-		((Component)laser).gameObject.SetActive(false);
+		laser.gameObject.SetActive(false);
 		chargicle.Stop();
 		// Stopping the laser also hands the charger back to the pool, so this is only called on
 		// reset and death.
 		PoolManager.Instance.DespawnCharger();
 		thisSprite.color = defaultColor;
-		((MonoBehaviour)this).StopAllCoroutines();
+		StopAllCoroutines();
 	}
 
 	public override void Dead(bool silent)

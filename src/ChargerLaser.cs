@@ -36,8 +36,8 @@ public class ChargerLaser : MonoBehaviour
 	private void Awake()
 	{
 		focus = GameObject.FindGameObjectWithTag("FocusShield").GetComponent<FocusShield>();
-		laserParent = ((Component)this).transform.parent;
-		mainModule = ((Component)parti).GetComponent<ParticleSystem>().main;
+		laserParent = transform.parent;
+		mainModule = parti.main;
 	}
 
 	private void OnEnable()
@@ -48,8 +48,8 @@ public class ChargerLaser : MonoBehaviour
 		{
 			firstLoad = false;
 			defaultStartTime = 1.2f;
-			defaultLaserLength = ((Component)this).transform.localScale.y;
-			lengthConversionVariable = ((Component)this).transform.localScale.y / nativeSpriteHeightInPixels;
+			defaultLaserLength = transform.localScale.y;
+			lengthConversionVariable = transform.localScale.y / nativeSpriteHeightInPixels;
 			endPoint = Focus.focusPos;
 		}
 		Initialize();
@@ -62,19 +62,19 @@ public class ChargerLaser : MonoBehaviour
 	private void Initialize()
 	{
 		SetupLaser();
-		((MonoBehaviour)this).StartCoroutine(DamageFocus());
+		StartCoroutine(DamageFocus());
 	}
 
 	private IEnumerator DamageFocus()
 	{
-		while (((Component)this).gameObject.activeSelf)
+		while (gameObject.activeSelf)
 		{
 			// Damage stops at zero hp so the laser never pushes hp below zero itself.
 			if (GameState.playerStats.hp > 0)
 			{
 				focus.AdjustPlayerstatsHp(-damageDealt);
 			}
-			yield return (object)new WaitForSeconds(0.5f);
+			yield return new WaitForSeconds(0.5f);
 		}
 	}
 
@@ -84,12 +84,12 @@ public class ChargerLaser : MonoBehaviour
 		// The sprite is centred between the charger and the end point, so scaling it on Y
 		// stretches it across both ends.
 		Vector2 midPoint = new Vector2((parentPos.x + endPoint.x) * 0.5f, (parentPos.y + endPoint.y) * 0.5f);
-		((Component)this).transform.position = midPoint;
+		transform.position = midPoint;
 		float laserAngle = Mathf.Atan2(endPoint.y - parentPos.y, endPoint.x - parentPos.x) * 57.29578f - 90f;
 		Quaternion rotation = Quaternion.Euler(0f, 0f, laserAngle);
-		((Component)this).transform.rotation = rotation;
-		lengthOfLaser = Vector2.Distance((Vector2)laserParent.position, (Vector2)Focus.focusPos) * lengthConversionVariable;
-		((Component)this).transform.localScale = new Vector2(((Component)this).transform.localScale.x, lengthOfLaser);
+		transform.rotation = rotation;
+		lengthOfLaser = Vector2.Distance(laserParent.position, Focus.focusPos) * lengthConversionVariable;
+		transform.localScale = new Vector2(transform.localScale.x, lengthOfLaser);
 		// Particle lifetime scales with length so particles still cross the whole beam; for
 		// example twice the default length gives 2.4 seconds.
 		mainModule.startLifetime = new ParticleSystem.MinMaxCurve(lengthOfLaser * defaultStartTime / defaultLaserLength);

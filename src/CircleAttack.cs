@@ -23,13 +23,13 @@ public class CircleAttack : Enemy
 	{
 		base.Awake();
 		defaultSize = thisSprite.scale;
-		circleCol = ((Component)this).GetComponent<CircleCollider2D>();
+		circleCol = GetComponent<CircleCollider2D>();
 	}
 
 	public override void OnEnable()
 	{
 		base.OnEnable();
-		((Behaviour)circleCol).enabled = false;
+		circleCol.enabled = false;
 		thisSprite.scale = defaultSize;
 	}
 
@@ -42,13 +42,13 @@ public class CircleAttack : Enemy
 	public override void Start()
 	{
 		base.Start();
-		((Component)this).transform.position = Focus.focusPos;
+		transform.position = Focus.focusPos;
 	}
 
 	public void GrowOnHit(int damage)
 	{
 		// With a negative damage value growth rises, for example -20 gives 0.2 plus 0.1 for 0.3.
-		float growth = 0.2f + (float)(-damage) * 0.005f;
+		float growth = 0.2f - damage * 0.005f;
 		float hpShrink = splitter3.ScaleBasedOnHp(0f, 0.025f);
 		thisSprite.scale = new Vector2(thisSprite.scale.x + growth - hpShrink, thisSprite.scale.y + growth - hpShrink);
 	}
@@ -62,7 +62,7 @@ public class CircleAttack : Enemy
 		{
 			shield.StunSplitter();
 			shield2.EnableShield2();
-			((Component)this).gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 		else if (thisSprite.scale.x > 0.25f)
 		{
@@ -72,7 +72,7 @@ public class CircleAttack : Enemy
 		else if (thisSprite.scale.x <= 0.25f)
 		{
 			splitter3.CircleAgainIfHits();
-			((Behaviour)circleCol).enabled = true;
+			circleCol.enabled = true;
 		}
 	}
 }

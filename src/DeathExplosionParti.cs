@@ -25,7 +25,7 @@ public class DeathExplosionParti : MonoBehaviour
 
 	private void Awake()
 	{
-		parti = ((Component)this).GetComponent<ParticleSystem>();
+		parti = GetComponent<ParticleSystem>();
 	}
 
 	private void OnEnable()
@@ -33,11 +33,11 @@ public class DeathExplosionParti : MonoBehaviour
 		// Start sets this false and hides the object, so later enables start the despawn timer.
 		if (!firstLoad)
 		{
-			((MonoBehaviour)this).StartCoroutine(DespawnTimer());
+			StartCoroutine(DespawnTimer());
 			// Swaps the X and Y scale on every enable, so orientation alternates between uses.
 			if (particleType == ParticleType.greyBarrier)
 			{
-				((Component)this).gameObject.transform.localScale = new Vector3(((Component)this).gameObject.transform.localScale.y, ((Component)this).gameObject.transform.localScale.x, ((Component)this).gameObject.transform.localScale.z);
+				transform.localScale = new Vector3(transform.localScale.y, transform.localScale.x, transform.localScale.z);
 			}
 		}
 	}
@@ -49,13 +49,13 @@ public class DeathExplosionParti : MonoBehaviour
 
 	private void Start()
 	{
-		((Component)this).gameObject.SetActive(false);
+		gameObject.SetActive(false);
 		firstLoad = false;
 	}
 
 	private IEnumerator DespawnTimer()
 	{
-		yield return (object)new WaitForSeconds(secondsTilDespawn);
+		yield return new WaitForSeconds(secondsTilDespawn);
 		// Only enemy explosions and grey barriers report a despawn; swipe dissolves just hide.
 		if (particleType == ParticleType.enemyExplosion)
 		{
@@ -65,6 +65,6 @@ public class DeathExplosionParti : MonoBehaviour
 		{
 			PoolManager.Instance.DespawnGreyBarrier();
 		}
-		((Component)this).gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 }

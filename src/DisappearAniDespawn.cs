@@ -14,7 +14,7 @@ public class DisappearAniDespawn : MonoBehaviour
 
 	private void Awake()
 	{
-		thisAni = ((Component)this).GetComponent<tk2dSpriteAnimator>();
+		thisAni = GetComponent<tk2dSpriteAnimator>();
 	}
 
 	private void OnEnable()
@@ -23,21 +23,21 @@ public class DisappearAniDespawn : MonoBehaviour
 		{
 			SFXHelper.PlaySFX(SFX.instance.teleport, 0.4f);
 			thisAni.Play("Disappear");
-			((MonoBehaviour)this).StartCoroutine(Despawn());
+			StartCoroutine(Despawn());
 		}
 		// The first enable only clears the flag and hides the object, so the sound and animation
 		// start only on later spawns.
 		if (firstLoad)
 		{
 			firstLoad = false;
-			((Component)this).gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 	}
 
 	private IEnumerator Despawn()
 	{
-		yield return (object)new WaitForSeconds(timeTilDespawn);
+		yield return new WaitForSeconds(timeTilDespawn);
 		PoolManager.Instance.DespawnDisappearAnimation();
-		((Component)this).gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 }

@@ -20,7 +20,7 @@ public class Drainer : Enemy
 	public override void Awake()
 	{
 		base.Awake();
-		rigi = ((Component)this).GetComponent<Rigidbody2D>();
+		rigi = GetComponent<Rigidbody2D>();
 	}
 
 	private void Initialize()
@@ -54,7 +54,7 @@ public class Drainer : Enemy
 			}
 			else
 			{
-				if ((Object)(object)focus != (Object)null)
+				if (focus != null)
 				{
 					focus.ActivateDrain();
 				}
@@ -70,7 +70,7 @@ public class Drainer : Enemy
 
 	public override void Dead(bool silent)
 	{
-		if (reachedFocus && (Object)(object)focus != (Object)null)
+		if (reachedFocus && focus != null)
 		{
 			focus.DeactivateDrain();
 		}

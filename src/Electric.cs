@@ -20,14 +20,14 @@ public class Electric : Enemy
 		// Clears the electric state on disable so a pooled copy does not come back electric.
 		DeElectrify();
 		warningParticle.SetActive(false);
-		((MonoBehaviour)this).StopAllCoroutines();
+		StopAllCoroutines();
 	}
 
 	public override void GetSetUp()
 	{
 		base.GetSetUp();
-		((MonoBehaviour)this).StartCoroutine(BehaviorTimer());
-		((MonoBehaviour)this).StartCoroutine(SpawnSwarms());
+		StartCoroutine(BehaviorTimer());
+		StartCoroutine(SpawnSwarms());
 	}
 
 	/// <summary>
@@ -36,32 +36,32 @@ public class Electric : Enemy
 	/// </summary>
 	private IEnumerator BehaviorTimer()
 	{
-		while (((Component)this).gameObject.activeSelf)
+		while (gameObject.activeSelf)
 		{
-			yield return (object)new WaitForSeconds(1.5f);
+			yield return new WaitForSeconds(1.5f);
 			if (!warningParticle.activeSelf)
 			{
 				warningParticle.SetActive(true);
 			}
 			SFXHelper.PlaySFX(SFX.instance.electricChargeUp, 0.25f);
-			yield return (object)new WaitForSeconds(warningTime);
+			yield return new WaitForSeconds(warningTime);
 			if (warningParticle.activeSelf)
 			{
 				warningParticle.SetActive(false);
 			}
 			Electrify();
-			yield return (object)new WaitForSeconds(2f);
+			yield return new WaitForSeconds(2f);
 			DeElectrify();
 		}
 	}
 
 	private IEnumerator SpawnSwarms()
 	{
-		while (((Component)this).gameObject.activeSelf)
+		while (gameObject.activeSelf)
 		{
 			float timeTilSpawn = Random.Range(6f, 9f);
-			yield return (object)new WaitForSeconds(timeTilSpawn);
-			PoolManager.Instance.SpawnSwarm2(((Component)this).transform.position);
+			yield return new WaitForSeconds(timeTilSpawn);
+			PoolManager.Instance.SpawnSwarm2(transform.position);
 		}
 	}
 
@@ -96,7 +96,7 @@ public class Electric : Enemy
 	public override void Dead(bool silent)
 	{
 		PoolManager.Instance.DespawnElectric();
-		((MonoBehaviour)this).StopAllCoroutines();
+		StopAllCoroutines();
 		base.Dead(silent);
 	}
 
@@ -105,7 +105,7 @@ public class Electric : Enemy
 		base.OnTriggerEnter2D(other);
 		// Tapping it while electric costs the player collideDamage, but only while hp is above
 		// zero.
-		if (electric && (Object)(object)((Component)other).GetComponent<TapCollider>() != (Object)null && GameState.playerStats.hp > 0)
+		if (electric && other.GetComponent<TapCollider>() != null && GameState.playerStats.hp > 0)
 		{
 			focusShield.AdjustPlayerstatsHp(-collideDamage);
 		}

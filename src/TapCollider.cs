@@ -5,35 +5,33 @@ public class TapCollider : MonoBehaviour
 {
 	private void Awake()
 	{
-		this.thisSprite = base.GetComponent<tk2dSprite>();
-		if (base.GetComponent<CircleCollider2D>() != null)
+		thisSprite = GetComponent<tk2dSprite>();
+		if (GetComponent<CircleCollider2D>() != null)
 		{
-			this.thisCollider = base.GetComponent<CircleCollider2D>();
+			thisCollider = GetComponent<CircleCollider2D>();
 		}
 	}
 
 	private void OnEnable()
 	{
 		// Each tapRadius level adds 24% to scale; level 5 gives 2.2.
-		float num = 1f + (float)GameState.playerStats.tapRadius * 0.24f;
-		this.thisSprite.scale = new Vector2(num, num);
+		float scale = 1f + GameState.playerStats.tapRadius * 0.24f;
+		thisSprite.scale = new Vector2(scale, scale);
 		// Radius follows the sprite's scale, so the hit circle grows with the marker.
-		this.thisCollider.radius = 35.45f * this.thisSprite.scale.x;
-		base.StartCoroutine(this.ClearTap());
+		thisCollider.radius = 35.45f * thisSprite.scale.x;
+		StartCoroutine(ClearTap());
 	}
 
 	private void Start()
 	{
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 
 	private IEnumerator ClearTap()
 	{
 		yield return new WaitForSeconds(0.1f);
 		PoolManager.Instance.DespawnTapCollider();
-		base.gameObject.SetActive(false);
-
-		yield break;
+		gameObject.SetActive(false);
 	}
 
 	private tk2dSprite thisSprite;
