@@ -11,16 +11,16 @@ public class BawsBulletManager : MonoBehaviour {
   public Vector2 bottomPos;
   public Vector2 leftPos;
   public Vector2 rightPos;
-  private int lastTime;
+  private int lastDir;
 
   public void SpawnBawsBullet () {
     // Random.Range with ints leaves out the upper bound, so 1 to 4 pick top, bottom, left or
     // right.
     int dir = Random.Range (1, 5);
-    if (dir == lastTime) {
+    if (dir == lastDir) {
       // Rerolls until the side differs from the last shot, so two bullets in a row never come from
       // the same edge.
-      for (; dir == lastTime; dir = Random.Range (1, 5)) {
+      for (; dir == lastDir; dir = Random.Range (1, 5)) {
       }
     }
     switch (dir) {
@@ -45,7 +45,7 @@ public class BawsBulletManager : MonoBehaviour {
       PoolManager.Instance.SpawnBawsBullet (rightPos);
       break;
     }
-    lastTime = dir;
+    lastDir = dir;
   }
 
   public void ForecastAllDirections () {

@@ -25,13 +25,13 @@ public class Boomer : Enemy {
   }
 
   public override void Dead (bool silent) {
-    float quatAngle = 0.0f;
+    float spawnAngle = 0.0f;
     for (int i = 0; i < miniBoomsToSpawn; i++) {
       SFXHelper.PlaySFX (SFX.instance.triggerBoomer, 0.55f);
-      PoolManager.Instance.SpawnMiniBoomer (thisTransform.position, Quaternion.Euler (0.0f, 0.0f, quatAngle));
+      PoolManager.Instance.SpawnMiniBoomer (thisTransform.position, Quaternion.Euler (0.0f, 0.0f, spawnAngle));
       // Integer division: with 3 mini boomers each turns 120 degrees; counts that do not divide
       // 360 leave a gap.
-      quatAngle += (360 / miniBoomsToSpawn);
+      spawnAngle += (360 / miniBoomsToSpawn);
     }
     PoolManager.Instance.DespawnBoomer ();
     base.Dead (silent);

@@ -130,8 +130,8 @@ public class Boss : Enemy {
   /// raised to 1.
   /// </summary>
   protected float PercentageOfHealthAdjustment (float min, float max) {
-    float timer = (float) hp / (float) maxHp;
-    float newVal = max * timer;
+    float healthFraction = (float) hp / (float) maxHp;
+    float newVal = max * healthFraction;
     if (newVal < min) {
       newVal = min;
     }

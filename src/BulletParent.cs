@@ -9,9 +9,9 @@ public class BulletParent : Enemy
 {
 	private float angle;
 
-	private Vector2 startPoint;
+	private Vector2 shieldPoint;
 
-	private Vector2 goalPoint;
+	private Vector2 spawnPoint;
 
 	public bool dontStartFacingFocus;
 
@@ -56,9 +56,9 @@ public class BulletParent : Enemy
 	{
 		if (focus != null)
 		{
-			startPoint = Focus.focusPos;
+			shieldPoint = Focus.focusPos;
 		}
-		goalPoint = transform.position;
+		spawnPoint = transform.position;
 		// 57.29578 converts radians to degrees; the 90 degree offset makes the sprite's local up
 		// axis point at the shield.
 		angle = Mathf.Atan2(Focus.focusPos.y - transform.position.y, Focus.focusPos.x - transform.position.x) * 57.29578f - 90f;
@@ -92,11 +92,11 @@ public class BulletParent : Enemy
 		{
 			// With reflect180 the bullet turns to face back along the line from the shield to its
 			// spawn point; otherwise the result is a quarter turn less.
-			angle = Mathf.Atan2(startPoint.y - goalPoint.y, startPoint.x - goalPoint.x) * 57.29578f + 180f - counterAngle;
+			angle = Mathf.Atan2(shieldPoint.y - spawnPoint.y, shieldPoint.x - spawnPoint.x) * 57.29578f + 180f - counterAngle;
 		}
 		else
 		{
-			angle = Mathf.Atan2(startPoint.y - goalPoint.y, startPoint.x - goalPoint.x) * 57.29578f + 90f - counterAngle;
+			angle = Mathf.Atan2(shieldPoint.y - spawnPoint.y, shieldPoint.x - spawnPoint.x) * 57.29578f + 90f - counterAngle;
 		}
 		transform.localEulerAngles = new Vector3(0f, 0f, angle);
 	}

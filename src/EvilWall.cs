@@ -62,8 +62,8 @@ public class EvilWall : Enemy {
         float TapKnockbackLinear = CalcMeleeSpeedFromDistance(CalcDistanceFromFocus(transform.position));
         float Mult = 175000 * TapKnockbackLinear;
         // Points away from the focus, so a tap pushes the wall back outward.
-        var vectorToTarget = Vector2.zero - (Vector2)(Focus.focusPos - transform.position).normalized;
+        var awayFromFocus = Vector2.zero - (Vector2)(Focus.focusPos - transform.position).normalized;
 
-        rigi.AddForce(Mult * vectorToTarget);
+        rigi.AddForce(Mult * awayFromFocus);
     }
 }

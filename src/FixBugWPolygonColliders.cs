@@ -10,13 +10,13 @@ public class FixBugWPolygonColliders : MonoBehaviour
 	void Start () 
 	{
 		PolygonCollider2D[] pc = gameObject.GetComponents<PolygonCollider2D>() as PolygonCollider2D[];
-		bool firstTime = false;
+		bool keptFirst = false;
 		
 		foreach (PolygonCollider2D p in pc)
 		{
-			if (!firstTime)
+			if (!keptFirst)
 			{
-				firstTime = true;							
+				keptFirst = true;							
 			}
 			
 			else

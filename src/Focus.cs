@@ -26,11 +26,11 @@ public class Focus : Entity
         Camera main = Camera.main;
         // Width is measured along the 0.9 viewport line, and height runs from the bottom edge to
         // that line, so screenHeight covers 90% of the view.
-        Vector3 v1 = main.ViewportToWorldPoint(new Vector3(0.0f, 0.9f, 0.0f));
-        Vector3 v2 = main.ViewportToWorldPoint(new Vector3(1f, 0.9f, 0f));
-        Vector3 v3 = main.ViewportToWorldPoint(new Vector3(1f, 0f, 0f));
-        screenWidth = (v2 - v1).magnitude;
-        screenHeight = (v2 - v3).magnitude;
+        Vector3 topLeft = main.ViewportToWorldPoint(new Vector3(0.0f, 0.9f, 0.0f));
+        Vector3 topRight = main.ViewportToWorldPoint(new Vector3(1f, 0.9f, 0f));
+        Vector3 bottomRight = main.ViewportToWorldPoint(new Vector3(1f, 0f, 0f));
+        screenWidth = (topRight - topLeft).magnitude;
+        screenHeight = (topRight - bottomRight).magnitude;
         focusDead = false;
         transform.position = main.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 0.0f));
         // Z is forced to 0 so distance and RotateAround calls made by other objects stay on the 2D

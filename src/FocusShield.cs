@@ -76,13 +76,13 @@ public class FocusShield : Entity
                         }
                         else
                         {
-                            focusDmg = SetTotalAmount(amountToChange);
+                            focusDmg = ApplyDamageReduction(amountToChange);
                             SetHPBarFlash();
                         }
                     }
                     else
                     {
-                        focusDmg = SetTotalAmount(amountToChange);
+                        focusDmg = ApplyDamageReduction(amountToChange);
                         if (!GameState.playerStats.focusDead)
                         {
                             SetHPBarFlash();
@@ -167,7 +167,7 @@ public class FocusShield : Entity
         }
     }
 
-    int SetTotalAmount(int amountToChange)
+    int ApplyDamageReduction(int amountToChange)
     {
         // orbitalDefense is the fraction removed. Example: -10 with 0.2 gives -8, and the skill
         // then gives (int)(-8 + 2) = -6. The int cast truncates toward zero.

@@ -11,7 +11,7 @@ public class HPSlider : MonoBehaviour
 
     private UISlider healthSlider;
     private GameObject healthBarTempPositionObject;
-    private Transform enemyTransform;
+    private Transform tempHpTransform;
     private GameObject tempHpGo;
     private float yOffset;
     private Coroutine healthBarTimerCo;
@@ -24,7 +24,7 @@ public class HPSlider : MonoBehaviour
         // A helper transform that Update moves to the enemy's position plus yOffset for NGUI to
         // overlay onto.
         tempHpGo = new GameObject();
-        enemyTransform = tempHpGo.transform;
+        tempHpTransform = tempHpGo.transform;
     }
     void OnEnable()
     {
@@ -91,7 +91,7 @@ public class HPSlider : MonoBehaviour
     {
         // Needs assignedEnemy set whenever the bar is active.
         var tempPos = new Vector2(assignedEnemy.transform.position.x, assignedEnemy.transform.position.y + yOffset);
-        enemyTransform.position = tempPos;
-        NGUIMath.OverlayPosition(transform, enemyTransform);
+        tempHpTransform.position = tempPos;
+        NGUIMath.OverlayPosition(transform, tempHpTransform);
     }
 }

@@ -98,16 +98,15 @@ public class Harvester : MonoBehaviour
         return myCoordinates;
     }
 
-    private Vector2 GetClosestBeanPosition()
+    private Vector2 GetRandomBeanPosition()
     {
         Vector2 positionToGetTo = Focus.focusPos;
-        // Despite the name, a random bean is picked, not the nearest one.
         int whichBean = Random.Range(0, ArsenalSpawner.Beans.Count);
         if (ArsenalSpawner.Beans[whichBean] != null)
         {
-            Transform closestBean = ArsenalSpawner.Beans[whichBean].transform;
+            Transform bean = ArsenalSpawner.Beans[whichBean].transform;
 
-            goalPos = closestBean.position;
+            goalPos = bean.position;
             positionToGetTo = ArsenalSpawner.Beans[whichBean].transform.position;
             claimedBean = ArsenalSpawner.Beans[whichBean];
             claimedBean.harvesterTarget = this;
@@ -128,7 +127,7 @@ public class Harvester : MonoBehaviour
     {
         if (ArsenalSpawner.Beans.Count > 0 && ArsenalSpawner.Beans != null)
         {
-            goalPos = GetClosestBeanPosition();
+            goalPos = GetRandomBeanPosition();
         }
         else
         {

@@ -172,12 +172,12 @@ public class Orber : Boss {
 			correctOrbIndex += 1;
 			if (correctOrbIndex == orderOrbsToSendOut.Count) {
 				//Orb has been killed in order
-				int hpRecover = 100;
+				int orderedKillDamage = 100;
 				// Negative adjustment, so 100 health is taken from the boss for a full correct
 				// sequence.
-				AdjustHealth (-hpRecover);
-				DmgNumbers (hpRecover, Color.yellow);
-				ComboDamageText.killsInCombo += hpRecover;
+				AdjustHealth (-orderedKillDamage);
+				DmgNumbers (orderedKillDamage, Color.yellow);
+				ComboDamageText.killsInCombo += orderedKillDamage;
 				shake.Shaker (1 + ComboDamageText.damageMultiplier);
 				SFXHelper.PlaySFX (SFX.instance.barrier, 0.2f);
 				SetVulnerable ();

@@ -40,9 +40,9 @@ public static class PlayerSaveStateExtensions
 		save.LevelsBeaten = new List<string>();
 		
 		// Copied into a fresh list so the save does not share the live list with PlayerStats.
-		foreach (string ar in input.LevelsBeaten)
+		foreach (string levelName in input.LevelsBeaten)
 		{
-			save.LevelsBeaten.Add(ar);
+			save.LevelsBeaten.Add(levelName);
 		}
 
 		save.Inventory = new List<string>();
@@ -75,9 +75,9 @@ public static class PlayerSaveStateExtensions
 		playerStat.masterSFXVol = input.sfxVolume;
 
 		playerStat.LevelsBeaten = new List<string>();
-        foreach (string newPlayer in input.LevelsBeaten)
+        foreach (string levelName in input.LevelsBeaten)
         {
-            playerStat.LevelsBeaten.Add(newPlayer);
+            playerStat.LevelsBeaten.Add(levelName);
         }
 
 		//clear inventory of the sample we made earlier, if the game version number matches
@@ -90,12 +90,12 @@ public static class PlayerSaveStateExtensions
 			// are applied once.
 			playerStat.ResetStats();
 
-			foreach (string newPlayer in input.Inventory)
+			foreach (string itemName in input.Inventory)
 			{
-				if(((InventoryItem)Resources.Load("Items/" + newPlayer)) != null)
-					playerStat.AddinventoryItem((InventoryItem)Resources.Load("Items/" + newPlayer));
+				if(((InventoryItem)Resources.Load("Items/" + itemName)) != null)
+					playerStat.AddinventoryItem((InventoryItem)Resources.Load("Items/" + itemName));
 				else
-					Debug.LogError("Tried to load: (" + newPlayer + ") but it doesn't exist!");
+					Debug.LogError("Tried to load: (" + itemName + ") but it doesn't exist!");
 
 				
 			}

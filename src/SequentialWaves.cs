@@ -214,8 +214,8 @@ public class SequentialWaves : SpawnManager {
     IEnumerator PowerupSpawnChance(EnemyName powerup, int percentChance, float timeIntervals) {
         WaitForSeconds waitTime = new WaitForSeconds(timeIntervals);
         while (!victory) {
-            int boomChance = Random.Range(0, 100);
-            if (boomChance < percentChance) {
+            int roll = Random.Range(0, 100);
+            if (roll < percentChance) {
                 Spawn(powerup, 1);
             }
             yield return waitTime;

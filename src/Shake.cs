@@ -60,7 +60,7 @@ public class Shake : MonoBehaviour
 	/// Each call stacks its amount for shakeTime seconds; the total timed intensity is capped at
 	/// 20.
 	/// </summary>
-	public void Shaker(float shakeIntensity)
+	public void Shaker(float amount)
 	{
 		if(!thisIsTheCamera)
 		{
@@ -69,7 +69,7 @@ public class Shake : MonoBehaviour
 		timeToShake = true;
 		shakeTimer = shakeTime;
 		
-		StartCoroutine(ShakeTime(shakeIntensity));
+		StartCoroutine(ShakeTime(amount));
 	}
 
 	public void ShakeForever(float shakeForeverIntensity)

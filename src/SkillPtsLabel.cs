@@ -8,13 +8,13 @@ public class SkillPtsLabel : MonoBehaviour {
     /// </summary>
     public static UILabel lbl;
 
-    float currentlyDisplayedCells;
+    float currentlyDisplayedSkillPoints;
     
     // Use this for initialization
 	void Start () {
         lbl = GetComponent<UILabel>();
-        currentlyDisplayedCells = GameState.playerStats.skillPoints;
-        lbl.text = currentlyDisplayedCells.ToString();
+        currentlyDisplayedSkillPoints = GameState.playerStats.skillPoints;
+        lbl.text = currentlyDisplayedSkillPoints.ToString();
 	}
 
     public static void UpdateSkillPtsLabel()

@@ -10,7 +10,7 @@ public class Splitter2 : Splitter {
 	private bool phase1;
 	private SpawnManager spawnManager;
 	private int skillToLock;
-	private int previousSpawn;
+	private int previousSkillLock;
 	public CircleCollider2D combinedCollider;
 	private CircleCollider2D thisCircleCol;
 	public Splitter2pt2 splitter2pt2;
@@ -86,10 +86,10 @@ public class Splitter2 : Splitter {
 		phase = 1;
 		// Rerolls until the locked skill differs from the last one; the first call keeps rerolling
 		// while both are still 0.
-		while (skillToLock == previousSpawn) {
+		while (skillToLock == previousSkillLock) {
 			skillToLock = Random.Range (0, 3);
 		}
-		previousSpawn = skillToLock;
+		previousSkillLock = skillToLock;
 		switch (skillToLock) {
 			case (0):
 				skillLock.BombOnly();

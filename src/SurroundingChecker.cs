@@ -15,11 +15,11 @@ public class SurroundingChecker : MonoBehaviour
         // The other collider's parent must exist; the slot sits on that parent.
         if (other.transform.parent.gameObject.GetComponent<ShopSlot>())
         {
-            ShopSlot thisSlot = other.transform.parent.gameObject.GetComponent<ShopSlot>();
+            ShopSlot otherSlot = other.transform.parent.gameObject.GetComponent<ShopSlot>();
 
 			//checks if slot is its self
-			if(thisSlot != slot)
-            	slot.surroundingSlotsList.Add(thisSlot);
+			if(otherSlot != slot)
+            	slot.surroundingSlotsList.Add(otherSlot);
         }
     }
 }

@@ -53,7 +53,7 @@ public class TouchManager : MonoBehaviour {
     private GameObject tempGesturePosition;
     private Transform gestureTransform;
 
-    private float tiimer;
+    private float bombChargeSoundTimer;
 
     void Awake() {
         barrierPool = GameObject.FindGameObjectWithTag("BarrierPool").GetComponent<Pool>();
@@ -238,11 +238,11 @@ public class TouchManager : MonoBehaviour {
             float percentage = bombArmTimer / trueTimeTilBombArms;
             // A short tap never shows the charger. The charging sound repeats every 0.1 s.
             if(percentage > 0.25f && !bombDisabled) {
-                tiimer += Time.deltaTime;
-                if(tiimer >= 0.1f)
+                bombChargeSoundTimer += Time.deltaTime;
+                if(bombChargeSoundTimer >= 0.1f)
                 {
                     SFXHelper.PlaySFX(SFX.instance.bombPowerup, 0.3f);
-                    tiimer = 0;
+                    bombChargeSoundTimer = 0;
                 }
                 if(!thisBombCharger.gameObject.activeSelf) {
                     NGUITools.SetActive(this.thisBombCharger.gameObject, true);
@@ -336,25 +336,25 @@ public class TouchManager : MonoBehaviour {
         } else { //player is confused, spawn opposite way from where Focus is
             // While confused, the finger point is mirrored through Focus's screen position on each
             // axis. For example, focus x 400 and finger x 500 gives 300.
-            float deltaX = gesture.position.x;
-            float deltaY = gesture.position.y;
+            float mirroredX = gesture.position.x;
+            float mirroredY = gesture.position.y;
 
             Vector2 originalFingerPos = gesture.position;
             Vector2 focusPos = Camera.main.WorldToScreenPoint(Focus.focusPos);
 
             if(focusPos.x <= originalFingerPos.x) {
-                deltaX = focusPos.x - CalcDistance(focusPos.x, originalFingerPos.x);
+                mirroredX = focusPos.x - CalcDistance(focusPos.x, originalFingerPos.x);
             }
             if(focusPos.x > originalFingerPos.x) {
-                deltaX = focusPos.x + CalcDistance(focusPos.x, originalFingerPos.x);
+                mirroredX = focusPos.x + CalcDistance(focusPos.x, originalFingerPos.x);
             }
             if(focusPos.y <= originalFingerPos.y) {
-                deltaY = focusPos.y - CalcDistance(focusPos.y, originalFingerPos.y);
+                mirroredY = focusPos.y - CalcDistance(focusPos.y, originalFingerPos.y);
             }
             if(focusPos.y > originalFingerPos.y) {
-                deltaY = focusPos.y + CalcDistance(focusPos.y, originalFingerPos.y);
+                mirroredY = focusPos.y + CalcDistance(focusPos.y, originalFingerPos.y);
             }
-            worldPos = Camera.main.ScreenToWorldPoint(new Vector2(deltaX, deltaY));
+            worldPos = Camera.main.ScreenToWorldPoint(new Vector2(mirroredX, mirroredY));
         }
 
         worldPos.z = 0;

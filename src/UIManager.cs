@@ -16,8 +16,8 @@ public class UIManager : MonoBehaviour {
     public delegate void WinScreenBeanEvent();
     public static event WinScreenBeanEvent OnWinBeans;
 
-    public delegate void LoseScreenEvent();
-    public static event LoseScreenEvent OnPauseLevelAndGUI;
+    public delegate void PauseLevelAndGUIEvent();
+    public static event PauseLevelAndGUIEvent OnPauseLevelAndGUI;
 
     public delegate void UnPauseEvent();
     public static event UnPauseEvent OnUnpause;
