@@ -225,7 +225,7 @@ public class Baws : Boss {
       float throwDist = CalcMeleeSpeedFromDistance (CalcDistanceFromFocus (transform.position));
       // The push grows with the value from CalcMeleeSpeedFromDistance and points away from the
       // focus.
-      float force = (float) 175000 * throwDist;
+      float force = 175000f * throwDist;
       // Calc Direction
       Vector2 direction = (Focus.focusPos - transform.position).normalized;
       rigi.AddForce (force * -direction);

@@ -117,7 +117,7 @@ public class Boss : Enemy {
   // to make it an int to account for decimals. Using ceiling to round up.
   protected int SpawnByPercentageOfHealth (int maxSpawn, int minSpawn) {
     // The share of health missing from 0 to 1; with max 5 and 30% missing, ceil(1.5) gives 2.
-    float percentHealthMissing = 1.0f - ((float) hp / (float) maxHp);
+    float percentHealthMissing = 1.0f - ((float) hp / maxHp);
     int newSpawnAmt = Mathf.CeilToInt (maxSpawn * percentHealthMissing);
     if (newSpawnAmt < minSpawn) {
       newSpawnAmt = minSpawn;
@@ -130,7 +130,7 @@ public class Boss : Enemy {
   /// raised to 1.
   /// </summary>
   protected float PercentageOfHealthAdjustment (float min, float max) {
-    float healthFraction = (float) hp / (float) maxHp;
+    float healthFraction = (float) hp / maxHp;
     float newVal = max * healthFraction;
     if (newVal < min) {
       newVal = min;
@@ -147,7 +147,7 @@ public class Boss : Enemy {
     // The bar is updated only while alive, so it is not updated by the fatal hit.
     if (hp > 0) {
       if (!dontUseBossHPBar) {
-        bawsHPslider.value = (float)hp / (float) maxHp;  
+        bawsHPslider.value = (float)hp / maxHp;  
       }
       bossHpFlash.StartFlashColors (0.25f, 0.15f, bossHpBarSprite);
     }

@@ -25,7 +25,7 @@ public class Bubble : MonoBehaviour {
     // Flicker Transparency as it dies out.
     if (bubbleTimer <= 1.0f) {
       // Over the last second the alpha falls with the time left, to fade the shield out.
-      thisSprite.color = new Color (defaultColor.r, defaultColor.g, defaultColor.b, (bubbleTimer / 1.0f));
+      thisSprite.color = new Color (defaultColor.r, defaultColor.g, defaultColor.b, bubbleTimer);
     } else if (bubbleTimer > 1.0f && thisSprite.color != defaultColor) {
       thisSprite.color = defaultColor;
     }

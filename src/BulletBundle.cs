@@ -16,7 +16,7 @@ public class BulletBundle : MonoBehaviour {
   void Awake () {
     // The first pellet is made once per bundle and reused on each spawn as a child that moves with
     // the bundle.
-    centerPellet = (GameObject)Instantiate (pelletPrefab);
+    centerPellet = Instantiate (pelletPrefab);
     centerPellet.SetActive (false);
     centerPellet.transform.parent = gameObject.transform;
     centerPellet.transform.position = transform.position;

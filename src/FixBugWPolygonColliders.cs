@@ -9,7 +9,7 @@ public class FixBugWPolygonColliders : MonoBehaviour
 {
 	void Start () 
 	{
-		PolygonCollider2D[] pc = gameObject.GetComponents<PolygonCollider2D>() as PolygonCollider2D[];
+		PolygonCollider2D[] pc = gameObject.GetComponents<PolygonCollider2D>();
 		bool keptFirst = false;
 		
 		foreach (PolygonCollider2D p in pc)

@@ -154,7 +154,7 @@ public class FocusShield : Entity
 
     void SetHPBarFlash()
     {
-        float hpPercentage = (float)GameState.playerStats.hp / (float)GameState.playerStats.maxHp;
+        float hpPercentage = (float)GameState.playerStats.hp / GameState.playerStats.maxHp;
         if (hpPercentage <= .3f)
         {
             // The flash rate shrinks as hp falls; for example, 20% hp flashes at 0.1.

@@ -55,7 +55,7 @@ public class HPSlider : MonoBehaviour
     {
         yOffset = enemy.hpYOffset;
         enemy.hpBar = this;
-        AdjustSlider((float)enemy.hp / (float)enemy.maxHp);
+        AdjustSlider((float)enemy.hp / enemy.maxHp);
     }
     public void AdjustSlider(float percent)
     {

@@ -179,7 +179,7 @@ public class Harvester : MonoBehaviour
             {
                 // Example: a value of 8 gains (int)(1 + 2) = 3. Every bean hit gains this, claimed
                 // or not.
-                tBean.value += (int)(1f + ((float)tBean.value * .25f));
+                tBean.value += (int)(1f + (tBean.value * .25f));
             }
             if (tBean.sendToFocus == false)
             {

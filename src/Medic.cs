@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Object = System.Object;
 
 public class Medic : Enemy
 {

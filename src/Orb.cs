@@ -32,7 +32,7 @@ public class Orb : Enemy
 
         // Spins faster the more hurt the parent is: at half hp, about 157 degrees per second; at
         // full hp it uses the 5 degree minimum.
-        thisRotationSpeed = Mathf.PI * rotationMax * (1 - ((float)parentOrb.hp / (float)parentOrb.maxHp));
+        thisRotationSpeed = Mathf.PI * rotationMax * (1 - ((float)parentOrb.hp / parentOrb.maxHp));
 
 
         if(thisRotationSpeed < 5)

@@ -46,8 +46,8 @@ public class PlayingHUDManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
     {
-        // The casts force float division. Integer division would give 0 until hp equals maxHp.
-        hpBar.value = (float)GameState.playerStats.hp / (float)GameState.playerStats.maxHp;
+        // The cast forces float division. Integer division would give 0 until hp equals maxHp.
+        hpBar.value = (float)GameState.playerStats.hp / GameState.playerStats.maxHp;
         barrierBar.value = TouchManager.barrierFuel / GameState.playerStats.maxBarrierFuel;
 
         // Switches to the warning tint once fuel drops below the cost of one barrier. The color

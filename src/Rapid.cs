@@ -58,7 +58,7 @@ public class Rapid : Enemy {
 		//wait before
 		yield return new WaitForSeconds (0.25f);
 		// Every version except the first turns translucent while moving.
-		if ((int)version != 0) {
+		if (version != Enemy.Version.one) {
 			GoDark ();
 		}
 		attackPosition = GetRandomAttackPosition (0, 0);
@@ -140,7 +140,7 @@ public class Rapid : Enemy {
 	private IEnumerator FireBullet ()
 	{
 		float waitTime = 0.25f;
-		if ((int)version != 0) {
+		if (version != Enemy.Version.one) {
 			GoLight ();
 		}
 		chargicle.Stop ();
@@ -159,7 +159,7 @@ public class Rapid : Enemy {
 			yield return new WaitForSeconds (0.25f);
 
 		}
-		if ((int)version != 0) {
+		if (version != Enemy.Version.one) {
 			yield return new WaitForSeconds (waitTime);
 			GoDark ();
 		}

@@ -33,7 +33,7 @@ public class Splitter : Boss {
 	/// curve.
 	/// </summary>
 	public float ScaleBasedOnHp(float startScale, float largestScale) {
-		float percentage = (float)hp/(float)maxHp;
+		float percentage = (float)hp/maxHp;
 		return Mathf.Lerp(largestScale, startScale,SigmoidScale(percentage));
 	}
 

@@ -80,7 +80,7 @@ public class Splitter1 : Splitter {
 
 		float awayStep = radius/thetaMax;
 		float theta = chord / awayStep;
-		Vector2 center =(Vector2)Focus.focusPos;
+		Vector2 center = Focus.focusPos;
 		for (int i = 0; i < numberOfBulletsToShoot; i++) {
 			float away = awayStep * theta;
 			float around = theta + rotation;

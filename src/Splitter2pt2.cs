@@ -73,8 +73,8 @@ public class Splitter2pt2 : Boss {
 	public override void GotHit(int dmg) {
 		base.GotHit(dmg);
 		// Both health displays read the main half's hp, since it holds the shared pool.
-		splitter2.bawsHPslider.value = ((float)splitter2.hp/(float)splitter2.maxHp);
-		hpBar.AdjustSlider((float)splitter2.hp/(float)splitter2.maxHp);
+		splitter2.bawsHPslider.value = ((float)splitter2.hp/splitter2.maxHp);
+		hpBar.AdjustSlider((float)splitter2.hp/splitter2.maxHp);
 	}
 
 	public override void NotifyDamageTaken(int damage) {

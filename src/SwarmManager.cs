@@ -39,7 +39,7 @@ public class SwarmManager : MonoBehaviour {
 
         for (int i = 0; i < swarmMax; i++)
         {
-            GameObject swarmObject = Instantiate(swarmPrefab) as GameObject;
+            GameObject swarmObject = Instantiate(swarmPrefab);
             swarmObject.transform.parent = gameObject.transform;
             swarmObject.transform.position = transform.position;
             swarmObject.name = "Swarmer" + i;

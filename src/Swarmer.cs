@@ -54,7 +54,7 @@ public class Swarmer : Enemy {
 	private void GetInPosition() {
 		// A goal counts as reached once the distance is within the collider radius.
 		if (Vector2.Distance(goalPosition, thisTransform.position) >= thisCollider.radius) {
-			thisTransform.Translate(Vector2.up * this.speed * (float)Time.deltaTime);
+			thisTransform.Translate(Vector2.up * this.speed * Time.deltaTime);
 			
 			float angle = Mathf.Atan2(goalPosition.y-thisTransform.position.y,goalPosition.x-thisTransform.position.x)*Mathf.Rad2Deg - 90;
 			Quaternion q = Quaternion.Euler(0, 0, angle);
