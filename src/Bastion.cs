@@ -89,8 +89,7 @@ public class Bastion : Boss {
 		// Minus 90 degrees so the sprite's up axis, not its right axis, points at Focus.
 		float finalRotation = angleInDegree - 90;
 
-		Quaternion newRot = Quaternion.Euler(0, 0, finalRotation);
-		transform.rotation = newRot;
+		transform.rotation = Quaternion.Euler(0, 0, finalRotation);
 	}
 
 

@@ -103,11 +103,9 @@ public class Boss : Enemy {
   /// comes first.
   /// </summary>
   public virtual System.Collections.IEnumerator Reappear (float timer, Vector2 extraOffset) {
-    float extraX = extraOffset.x;
-    float extraY = extraOffset.y;
     yield return new WaitForSeconds (timer);
     // Calc a new position
-    Vector2 newPos = GetRandomAttackPosition (extraX, extraY);
+    Vector2 newPos = GetRandomAttackPosition (extraOffset.x, extraOffset.y);
     PoolManager.Instance.SpawnDisappearAnimation (newPos);
     yield return new WaitForSeconds (0.2f);
     parentTransform.transform.position = newPos;

@@ -31,8 +31,7 @@ public class Charger : Enemy
 			hitsTilReset = maxHitsTilReset;
 			// No 90 degree offset here, so the charger's local right axis faces the shield.
 			float angleToFocus = Mathf.Atan2(Focus.focusPos.y - transform.position.y, Focus.focusPos.x - transform.position.x) * 57.29578f;
-			Quaternion rotation = Quaternion.Euler(0f, 0f, angleToFocus);
-			transform.rotation = rotation;
+			transform.rotation = Quaternion.Euler(0f, 0f, angleToFocus);
 		}
 	}
 

@@ -86,8 +86,7 @@ public class ChargerLaser : MonoBehaviour
 		Vector2 midPoint = new Vector2((parentPos.x + endPoint.x) * 0.5f, (parentPos.y + endPoint.y) * 0.5f);
 		transform.position = midPoint;
 		float laserAngle = Mathf.Atan2(endPoint.y - parentPos.y, endPoint.x - parentPos.x) * 57.29578f - 90f;
-		Quaternion rotation = Quaternion.Euler(0f, 0f, laserAngle);
-		transform.rotation = rotation;
+		transform.rotation = Quaternion.Euler(0f, 0f, laserAngle);
 		lengthOfLaser = Vector2.Distance(laserParent.position, Focus.focusPos) * lengthConversionVariable;
 		transform.localScale = new Vector2(transform.localScale.x, lengthOfLaser);
 		// Particle lifetime scales with length so particles still cross the whole beam; for

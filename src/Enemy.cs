@@ -626,8 +626,7 @@ public class Enemy : Entity {
 
 		if (GameState.playerStats.Skills.Contains("StrikeCombo1") || GameState.playerStats.Skills.Contains("StrikeCombo2")) {
 			if (OnTapEnemy != null) {
-				float charge = TouchManager.tapChargeMultiplier;
-				OnTapEnemy(charge, hp);
+				OnTapEnemy(TouchManager.tapChargeMultiplier, hp);
 			}
 		}
 
@@ -664,8 +663,7 @@ public class Enemy : Entity {
 	}
 
 	protected float CalcDistanceFromFocus(Vector2 centerPoint) {
-		float distance = Vector2.Distance(Focus.focusPos, centerPoint);
-		return distance;
+		return Vector2.Distance(Focus.focusPos, centerPoint);
 	}
 
 	protected float CalcMultiplierBasedOnDistance(float distance) {

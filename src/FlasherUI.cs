@@ -32,7 +32,6 @@ public class FlasherUI : MonoBehaviour {
         // touches thisSprite.
         if (sprite.GetComponent<UISprite>() != null)
         {
-            thisSprite = GetComponent<UISprite>();
             thisSprite = sprite;
             defaultColor = thisSprite.color;
         }
@@ -64,7 +63,6 @@ public class FlasherUI : MonoBehaviour {
 
         if (sprite.GetComponent<UISprite>() != null)
         {
-            thisSprite = GetComponent<UISprite>();
             thisSprite = sprite;
             defaultColor = thisSprite.color;
         }

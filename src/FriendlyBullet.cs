@@ -16,8 +16,7 @@ public class FriendlyBullet : MonoBehaviour
         
         // A quarter turn per second times the bonus, in the units RotateAround takes, matching
         // Orbiter so bullets follow its spin.
-        float rotationSpeed = (Mathf.PI / 2f) * GameState.playerStats.orbiterRotationBonusSpeed;
-        thisRotationSpeed = rotationSpeed;
+        thisRotationSpeed = (Mathf.PI / 2f) * GameState.playerStats.orbiterRotationBonusSpeed;
 
         // The first Start disables the pooled instance; OnEnable only begins the bounds check
         // after that.

@@ -94,8 +94,7 @@ public class Harvester : MonoBehaviour
     {
         // The collider radius insets the point so the circle stays fully within the measured
         // screen area.
-        Vector2 myCoordinates = new Vector2(Random.Range(thisCollider.radius, Focus.screenWidth - thisCollider.radius), Random.Range(thisCollider.radius, Focus.screenHeight - thisCollider.radius));
-        return myCoordinates;
+        return new Vector2(Random.Range(thisCollider.radius, Focus.screenWidth - thisCollider.radius), Random.Range(thisCollider.radius, Focus.screenHeight - thisCollider.radius));
     }
 
     private Vector2 GetRandomBeanPosition()

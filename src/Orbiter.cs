@@ -13,8 +13,7 @@ public class Orbiter : MonoBehaviour
         // outward.
         float angle = Mathf.Atan2(Focus.focusPos.y - transform.position.y, Focus.focusPos.x - transform.position.x) * Mathf.Rad2Deg + 90f;
         transform.localEulerAngles = new Vector3(0, 0, angle);
-        float rotationSpeed = (Mathf.PI / 2f) * GameState.playerStats.orbiterRotationBonusSpeed;
-        thisRotationSpeed = rotationSpeed;
+        thisRotationSpeed = (Mathf.PI / 2f) * GameState.playerStats.orbiterRotationBonusSpeed;
         if (GameState.playerStats.Skills.Contains("OrbiterOffense"))
         {
             StartCoroutine(BulletTime());

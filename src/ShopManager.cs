@@ -95,8 +95,7 @@ public class ShopManager : MonoBehaviour
 			if (GameState.playerStats.skillPoints < 1)
 			{
 				DisableBuyButtonSprite();
-				var skillText = slot.thisItem.itemDescription;
-				itemDesc.text = skillText;
+				itemDesc.text = slot.thisItem.itemDescription;
 				explanation.text = "You don't have any skill points";
 			}
 			else

@@ -180,14 +180,12 @@ public class SpawnManager : MonoBehaviour
 	/// </summary>
 	public int GenerateRandomSpawnNumber()
 	{
-		int index = Random.Range(0, spawnerArraySize);
-		return index;
+		return Random.Range(0, spawnerArraySize);
 	}
 	
 	public int GenerateRandomAllSpawnNumber()
 	{
-		int index = Random.Range(0, allSpawnerArraySize);
-		return index;
+		return Random.Range(0, allSpawnerArraySize);
 	}
 
 	public void Spawn(EnemyName enemyName, int howMany)

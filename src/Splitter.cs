@@ -42,8 +42,7 @@ public class Splitter : Boss {
 		float b = 1.5f;
 		// With a=3 and b=1.5 this gives about 0.82 at full hp, 0.43 at half and 0.05 at zero, so
 		// the value never fully reaches either end.
-		float result = 1/(1+Mathf.Exp(-a*(b*percentage - 1)));
-		return result;
+		return 1/(1+Mathf.Exp(-a*(b*percentage - 1)));
 	}
 
 	private void TestSigmoid() {

@@ -76,9 +76,8 @@ public class Swarmer : Enemy {
 
 	private Vector2 GetRandomGoalPosition() {
 		// Goal is a random point within distanceFromParent of the swarm parent's current position.
-		Vector2 goal = Random.insideUnitCircle * distanceFromParent + 
+		return Random.insideUnitCircle * distanceFromParent + 
 			(Vector2)swarmParent.transform.position;
-		return goal;
 
 	}
 

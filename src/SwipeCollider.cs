@@ -98,10 +98,7 @@ public class SwipeCollider : MonoBehaviour
 
     public float CalcDistanceFromFocus()
     {
-        Vector2 barCenter = transform.position;
-        Vector2 focusPos = Focus.focusPos;
-        float dist = Vector2.Distance(focusPos, barCenter);
-        return dist;
+        return Vector2.Distance(Focus.focusPos, transform.position);
     }
     private void OnTriggerEnter2D(Collider2D other)
     {

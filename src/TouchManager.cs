@@ -315,8 +315,7 @@ public class TouchManager : MonoBehaviour {
     }
 
     float CalcDistance(float origin, float pos) {
-        float distance = Mathf.Abs(origin - pos);
-        return distance;
+        return Mathf.Abs(origin - pos);
     }
 
     void Tap(Gesture gesture) {

@@ -111,10 +111,8 @@ public class TutorialScreen : MonoBehaviour {
     {
         // Copies the frame's size as well as its sprite name, so the panel image keeps that
         // frame's proportions.
-        int width = sprite.width;
-        int height = sprite.height;
-        tutSprite.width = width;
-        tutSprite.height = height;
+        tutSprite.width = sprite.width;
+        tutSprite.height = sprite.height;
         tutSprite.spriteName = sprite.spriteName;
     }
 
