@@ -49,7 +49,7 @@ public class ChargerLaser : MonoBehaviour
 			firstLoad = false;
 			defaultStartTime = 1.2f;
 			defaultLaserLength = transform.localScale.y;
-			lengthConversionVariable = transform.localScale.y / nativeSpriteHeightInPixels;
+			lengthConversionVariable = defaultLaserLength / nativeSpriteHeightInPixels;
 			endPoint = Focus.focusPos;
 		}
 		Initialize();

@@ -41,7 +41,7 @@ public class FocusShield : Entity
 
         if (Input.GetKeyDown(KeyCode.A) && GameState.playerStats.debugModeOn)
         {
-            Bubble.bubbleTimer = 4f;
+            Bubble.bubbleTimer = Bubble.maxTimer;
         }
 
     }
