@@ -1,4 +1,4 @@
-// Issue 13: the four boss levels, and the Win scene after the last one.
+// The four boss levels, and the Win scene after the last one.
 using System.Linq;
 using UnityEngine;
 using Xunit;

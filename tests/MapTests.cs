@@ -1,4 +1,4 @@
-// Issue 8: move between the screens and choose a level on the Map.
+// Move between the screens and choose a level on the Map.
 using Xunit;
 
 public class MapTests : Play

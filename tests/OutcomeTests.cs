@@ -1,4 +1,4 @@
-// Issue 10: win or lose a level, the outcome screen (cells into skill points, Continue, Retry, Back) and the pause.
+// Win or lose a level, the outcome screen (cells into skill points, Continue, Retry, Back) and the pause.
 using System.Linq;
 using UnityEngine;
 using Xunit;

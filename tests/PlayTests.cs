@@ -1,4 +1,4 @@
-// Issue 9: play a level - the waves come, strikes, barriers and bombs beat them, cells go to the Focus, and enemies
+// Play a level - the waves come, strikes, barriers and bombs beat them, cells go to the Focus, and enemies
 // that reach the Focus hurt it.
 using System.Globalization;
 using System.Linq;

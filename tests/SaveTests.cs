@@ -1,4 +1,4 @@
-// Issue 7: the save's round trip rules (the job itself needs the levels).
+// The save's round trip rules (the job itself needs the levels).
 using System.IO;
 using System.Linq;
 using Xunit;

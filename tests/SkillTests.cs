@@ -1,4 +1,4 @@
-// Issue 14: the bought skills at work in a level - orbiters and harvesters, and the combo.
+// The bought skills at work in a level - orbiters and harvesters, and the combo.
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;

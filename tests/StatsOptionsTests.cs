@@ -1,4 +1,4 @@
-// Issue 12: the Stats screen and the Options screen.
+// The Stats screen and the Options screen.
 using Xunit;
 
 public class StatsOptionsTests : Play

@@ -1,4 +1,4 @@
-// Issue 11: buy skills in the Store, and see them take effect.
+// Buy skills in the Store, and see them take effect.
 using System.Linq;
 using Xunit;
 

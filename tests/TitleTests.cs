@@ -1,4 +1,4 @@
-// Issue 7: a new game is saved as its levels are won, and a new run continues it where the progress says.
+// A new game is saved as its levels are won, and a new run continues it where the progress says.
 using Xunit;
 
 public class TitleTests : Play

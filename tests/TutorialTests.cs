@@ -1,4 +1,4 @@
-// Issue 15: a tutorial level teaches one control, pauses under its prompts and opens the next one after set hits.
+// A tutorial level teaches one control, pauses under its prompts and opens the next one after set hits.
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
