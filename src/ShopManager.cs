@@ -5,7 +5,6 @@ using System.Linq;
 
 using UnityEngine;
 using UnityEngine.Analytics;
-using Random = System.Random;
 
 /// <summary>
 /// Drives the skill-tree shop screen: slot selection, the buy button, description text and slot
