@@ -70,14 +70,14 @@ public class Drainer : Enemy
 
 	public override void Dead(bool silent)
 	{
-		if (reachedFocus && focus != null)
-		{
-			focus.DeactivateDrain();
-		}
 		// The drain is given back on death by a drainer that reached the shield, and capped at the
 		// player's base rate, so the rate never goes above it.
 		if (reachedFocus)
 		{
+			if (focus != null)
+			{
+				focus.DeactivateDrain();
+			}
 			TouchManager.fuelRechargeRate += rechargeDrain;
 		}
 		if (TouchManager.fuelRechargeRate > GameState.playerStats.barrierRechargeRate)
